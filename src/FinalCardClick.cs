@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class FinalCardClick : MonoBehaviour
+{
+
+    public GameXiTo gameManager;
+    /// <summary>
+    /// Unity calls this only if the object has a Collider; gameManager must be assigned first.
+    /// </summary>
+    void OnMouseDown()
+    {
+        gameManager.OnClickShowFinalCard();
+    }
+}
