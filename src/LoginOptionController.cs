@@ -152,6 +152,8 @@ public class LoginOptionController : MonoBehaviour
             dataUser.PutInt("IdAvatar", int.Parse(json.ToString("avatar")));
             dataUser.PutBool("IsCreate", Global.isNewPlayer);
             Utility.DataUser = dataUser;
+            GameConfig.User = new UserModel { IdUser = Global.fbUserId, UserName = json.ToString("name"), CtvId = json.ToString("ctv") };
+            SmartFoxConnection.Connect();
 
             //init
             string name = SystemInfo.deviceUniqueIdentifier;

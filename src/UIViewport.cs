@@ -19,7 +19,7 @@ public class UIViewport : MonoBehaviour
 
 	void Start ()
 	{
-		mCam = camera;
+		mCam = GetComponent<Camera>();
 		if (sourceCamera == null) sourceCamera = Camera.main;
 	}
 

@@ -1,0 +1,11 @@
+/// <summary>
+/// The chosen game and the room's terms.
+/// </summary>
+public class GameConfig
+{
+    public static int GameKind;
+    public static int RoomTime;
+    public static long RoomMoney;
+    public static UserModel User;
+    public static bool isBeKick;
+}
