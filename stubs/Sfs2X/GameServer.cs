@@ -28,6 +28,7 @@ namespace Sfs2X
 
         public static void Reset()
         {
+            foreach (SmartFox client in clients) client.IsConnected = false;
             clients.Clear();
             Requests.Clear();
             Host = Zone = UserName = null;

@@ -35,6 +35,8 @@ public class WebApiServer
     public DateTime Today = DateTime.Today;
     public readonly HashSet<string> GiftTaken = new HashSet<string>();
     public readonly List<string> Requests = new List<string>();
+    /// <summary>Routes ("GET quavinix/version") that answer FAIL, as when the server is down.</summary>
+    public readonly HashSet<string> Failing = new HashSet<string>();
 
     readonly string dataFile;
 
@@ -74,7 +76,11 @@ public class WebApiServer
             while (true)
             {
                 TcpClient client = await listener.AcceptTcpClientAsync();
-                _ = Task.Run(() => Serve(client));
+                _ = Task.Run(() =>
+                {
+                    try { Serve(client); }
+                    catch (Exception e) { Console.Error.WriteLine(e); }
+                });
             }
         });
     }
@@ -121,6 +127,7 @@ public class WebApiServer
         Dictionary<string, string> query = Form(uri.Query.TrimStart('?'));
         string route = method + " " + path;
         Requests.Add(route);
+        if (Failing.Contains(route)) return Fail("Lỗi máy chủ");
         string[] part = path.Split('/');
         string last = Uri.UnescapeDataString(part[part.Length - 1]);
         for (int k = part.Length; k > 0; k--)
@@ -135,7 +142,7 @@ public class WebApiServer
     {
         switch (route)
         {
-            case "GET quavinix/version": return Ok(Version);
+            case "GET quavinix/version": return Ok(Version.DeepClone());
             case "POST quavinix/user": return NewPlayer(form);
             case "PUT quavinix/user": return Players.ContainsKey(Get(form, "externalid")) ? Ok(new JsonObject()) : Fail("Không tìm thấy người chơi");
             case "POST quavinix/user/online": return UpdatePlayer(form);
