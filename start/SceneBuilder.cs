@@ -14,6 +14,7 @@ namespace GameStart
         {
             Engine.RegisterScene("OptionLogin", OptionLogin);
             Engine.RegisterScene("HomeOptionScene", HomeOptionScene);
+            Engine.RegisterScene("ConnectRoom", () => Show(Make<ConnectRoom>("ConnectRoom")));
         }
 
         /// <summary>An inactive object (so Awake waits for its fields) under the parent.</summary>

@@ -25,6 +25,8 @@ namespace Sfs2X
         public static string Host { get; private set; }
         public static string Zone { get; private set; }
         public static string UserName { get; private set; }
+        /// <summary>The answer to a JoinRoom request; when null, a room where the player sits alone as host.</summary>
+        public static SFSObject JoinReply;
 
         public static void Reset()
         {
@@ -32,6 +34,7 @@ namespace Sfs2X
             clients.Clear();
             Requests.Clear();
             Host = Zone = UserName = null;
+            JoinReply = null;
         }
 
         /// <summary>The params of the last request of that command, or null.</summary>
@@ -46,6 +49,16 @@ namespace Sfs2X
         {
             foreach (SmartFox client in clients)
                 client.queue.Enqueue(new SFSEvent(SFSEvent.EXTENSION_RESPONSE, new Hashtable { { "cmd", command }, { "params", parameters } }));
+        }
+
+        static SFSObject NewRoom()
+        {
+            var room = new SFSObject();
+            room.PutBool("IsCreate", true);
+            room.PutInt("RoomType", 0);
+            room.PutInt("IndexRoom", 0);
+            room.PutLong("Money", 1000);
+            return room;
         }
 
         internal static void Connect(SmartFox client, ConfigData config)
@@ -75,6 +88,7 @@ namespace Sfs2X
             else if (request is ExtensionRequest ext)
             {
                 Requests.Add(new Request { Command = ext.Command, Params = ext.Parameters });
+                if (ext.Command == "JoinRoom") client.queue.Enqueue(new SFSEvent(SFSEvent.EXTENSION_RESPONSE, new Hashtable { { "cmd", "JoinRoom" }, { "params", JoinReply ?? NewRoom() } }));
             }
         }
     }

@@ -49,10 +49,14 @@ namespace UnityEngine
             if (pendingScene == null) return;
             string name = pendingScene;
             pendingScene = null;
+            if (!scenes.TryGetValue(name, out Action build))
+            {
+                Debug.Log("Scene '" + name + "' couldn't be loaded");
+                return;
+            }
             foreach (GameObject go in roots.ToArray()) if (!go.keepOnLoad) go.DestroyNow();
             CurrentScene = name;
             Debug.Log("Load scene " + name);
-            if (!scenes.TryGetValue(name, out Action build)) throw new InvalidOperationException("No scene named " + name);
             build();
         }
 

@@ -18,6 +18,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     protected static readonly WebApiServer Api = StartApi();
+    static readonly System.Text.Json.Nodes.JsonObject[] events = Api.Events.ToArray();
     protected readonly List<string> Log = new List<string>();
     protected readonly string DeviceId = "dev-" + Guid.NewGuid().ToString("N").Substring(0, 8);
     readonly string prefs = Path.GetTempFileName();
@@ -38,7 +39,11 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         GameServer.Reset();
         Api.Failing.Clear();
+        Api.Requests.Clear();
         Api.Version["version"] = 2;
+        Api.Events.Clear();
+        Api.Events.AddRange(events);
+        Api.Today = DateTime.Today;
         GameStart.SceneBuilder.Register();
         Debug.Logged += Log.Add;
     }
