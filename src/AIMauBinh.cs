@@ -21,10 +21,13 @@ public class AIMauBinh  {
 
 		CardMauBinh[] _cardEnd=ConnectCard(_arrLimb,_arrRedundantLimb);
 
-		while(RulesMauBinh.CheckErr(_cardEnd))
+		// Two rows can take turns as the first row without either order passing, so the passes
+		// are bounded and the last split is kept.
+		int pass=0;
+		while(RulesMauBinh.CheckErr(_cardEnd) && pass++ < 4)
 		{
 			_arrLimb=GetLimbs(_arrRedundantLimb);
-			_arrRedundantLimb=GetMaxLimbCards(RestCard(_cards,_arrLimb));
+			_arrRedundantLimb=GetMaxLimbCards(SubCardInList(_cards,_arrLimb));
 			
 			_cardEnd=ConnectCard(_arrLimb,_arrRedundantLimb);
 		}
@@ -424,7 +427,7 @@ public class AIMauBinh  {
 				else if(_lstSuite[0].Count>=10)
 				{
 					CardMauBinh[] x=new CardMauBinh[5];
-					for(int i=0;i<5;i+=2)
+					for(int i=0;i<5;i++)
 					{
 						x[i]=_lstSuite[0][i];
 					}
@@ -498,7 +501,8 @@ public class AIMauBinh  {
 
 	/// <summary>
 	/// Cuts repeated ranks out of the first run that SearchStraight finds. When dropping both
-	/// duplicates still leaves five or more cards on one side, it searches that shorter run again.
+	/// duplicates still leaves five or more cards on one side, it searches that shorter run again,
+	/// and drops only one of them when no run is left.
 	/// Rank 0 is handled apart because it can sit at either end.
 	/// </summary>
 	static CardMauBinh[] GetTypeStraight(CardMauBinh[] _cards)
@@ -519,11 +523,12 @@ public class AIMauBinh  {
 						{
 							if(13-_lstStraight[_lstStraight.Count-1].NumberCard>=5)
 							{
+								CardMauBinh _dropped=_lstStraight[i];
 								_lstStraight.RemoveAt(i+1);
 								_lstStraight.RemoveAt(i);
 								CardMauBinh[] _stempOpneA=ConvertArrCard(_lstStraight);
 								_lstStraight=new List<CardMauBinh>();
-								_lstStraight =ConvertArrCard(SearchStraight(_stempOpneA)[0]);
+								_lstStraight =FirstStraight(_stempOpneA,_dropped);
 								// Steps back so the loop checks the same index again after items
 								// are removed.
 								i--;
@@ -546,11 +551,12 @@ public class AIMauBinh  {
 							{
 								if(_lstStraight[0].NumberCard>=5)
 								{
+									CardMauBinh _dropped=_lstStraight[i];
 									_lstStraight.RemoveAt(i+1);
 									_lstStraight.RemoveAt(i);
 									CardMauBinh[] _stempOpneA=ConvertArrCard(_lstStraight);
 									_lstStraight=new List<CardMauBinh>();
-									_lstStraight =ConvertArrCard(SearchStraight(_stempOpneA)[0]);
+									_lstStraight =FirstStraight(_stempOpneA,_dropped);
 									i--;
 								}
 								else
@@ -568,11 +574,12 @@ public class AIMauBinh  {
 						if(_lstStraight[i].NumberCard-_lstStraight[_lstStraight.Count-1].NumberCard>=5||
 							_lstStraight[0].NumberCard-_lstStraight[i].NumberCard>=5)
 						{
+							CardMauBinh _dropped=_lstStraight[i];
 							_lstStraight.RemoveAt(i+1);
 							_lstStraight.RemoveAt(i);
 							CardMauBinh[] _stemp=ConvertArrCard(_lstStraight);
 							_lstStraight=new List<CardMauBinh>();
-							_lstStraight =ConvertArrCard(SearchStraight(_stemp)[0]);
+							_lstStraight =FirstStraight(_stemp,_dropped);
 						}
 						else
 						{
@@ -686,6 +693,16 @@ public class AIMauBinh  {
 		return null;
 	}
 	
+	/// <summary>
+	/// The first run SearchStraight finds, or, when the cards hold none, the cards with the dropped
+	/// one put back in order.
+	/// </summary>
+	static List<CardMauBinh> FirstStraight(CardMauBinh[] _cards,CardMauBinh _dropped)
+	{
+		List<CardMauBinh[]> _lstStraight=SearchStraight(_cards);
+		return _lstStraight!=null ? ConvertArrCard(_lstStraight[0]) : ConvertArrCard(ArrangeCard(ConnectCard(_cards,_dropped)));
+	}
+
 	/// <summary>
 	/// Builds the first triple plus the two last-sorted cards of the other ranks. Every card
 	/// sharing the triple's rank is left out of the kickers.

@@ -504,11 +504,11 @@ public class RulesMauBinh {
 		} else if (limb1 > limb2) {
 			return 2;
 		} else {
-			if(limb1 == TypeLimbs.STRAIGHT_FLUSH || limb1 == TypeLimbs.STRAIGHT || limb1 == TypeLimbs.HIGH_CARD || limb1 == TypeLimbs.FLUSH || limb1 == TypeLimbs.FOUR_KIND) {
+			if(limb1 == TypeLimbs.STRAIGHT_FLUSH || limb1 == TypeLimbs.STRAIGHT || limb1 == TypeLimbs.HIGH_CARD || limb1 == TypeLimbs.FLUSH) {
 				return CompareNumberCard(_card1,_card2);
-			} else if (limb1 == TypeLimbs.FULL_HOUSE || limb1 == TypeLimbs.THREE_KIND) {
-				// In a sorted full house or triple, the middle card always belongs to the triple,
-				// so index 2 decides the result.
+			} else if (limb1 == TypeLimbs.FULL_HOUSE || limb1 == TypeLimbs.THREE_KIND || limb1 == TypeLimbs.FOUR_KIND) {
+				// In a sorted four of a kind, full house or triple, the middle card always belongs
+				// to the set, so index 2 decides the result.
 				return CompareFourKindAndTreeKind(_card1,_card2);
 			} else if(limb1 == TypeLimbs.TWO_PAIRS) {
 				return CompairTwoPairs(_card1,_card2);
@@ -725,10 +725,10 @@ public class RulesMauBinh {
 					return -PointMauBinh (_cardPlayer2);
 				} else {
 					for (int i = 3; i > 0; i--) {
-						if (CheckLimbsCardSpecial (LimbsCard (_cardPlayer2, i), 3) == 0) {
+						if (CheckLimbsCardSpecial (LimbsCard (_cardPlayer2, i), i) == 0) {
 							returnNum--;
 						} else {
-							returnNum -= CheckLimbsCardSpecial (LimbsCard (_cardPlayer2, i), 3);
+							returnNum -= CheckLimbsCardSpecial (LimbsCard (_cardPlayer2, i), i);
 						}
 					}
 					// A fouled hand pays double the summed row values against an unfouled hand.

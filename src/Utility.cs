@@ -9,6 +9,14 @@ using Sfs2X.Entities.Data;
 /// </summary>
 public class Utility
 {
+    public enum TypeChat { Image, ImageSimple, Text }
+    public enum OrderGame { Tier0, Tier1, Tier2, Tier3 }
+
+    public class TypeEffectNoti
+    {
+        public const int HIGH_LIGHT = 1;
+    }
+
     public static SFSObject DataUser;
     static Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
     static NumberFormatInfo moneyFormat = new NumberFormatInfo { NumberGroupSeparator = ".", NumberDecimalSeparator = "," };
@@ -61,6 +69,16 @@ public class Utility
     public static Sprite GetAvatarGame(int avatar)
     {
         return GetSprite("Avatar/" + avatar);
+    }
+
+    public static Sprite GetIconChatEmotion(int index)
+    {
+        return GetSprite("Chat/Emotion/" + index);
+    }
+
+    public static Sprite GetIconChatSimpleText(int index)
+    {
+        return GetSprite("Chat/SimpleText/" + index);
     }
 
     static Sprite GetSprite(string path)

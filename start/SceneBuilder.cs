@@ -1,10 +1,14 @@
 // The start's builders: for each scene name the code loads, the objects and components that scene's
 // code uses, with the lists and prefabs it indexes. Fields left null get blank objects from the
 // engine stand-in.
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 namespace GameStart
 {
@@ -15,6 +19,7 @@ namespace GameStart
             Engine.RegisterScene("OptionLogin", OptionLogin);
             Engine.RegisterScene("HomeOptionScene", HomeOptionScene);
             Engine.RegisterScene("ConnectRoom", () => Show(Make<ConnectRoom>("ConnectRoom")));
+            Engine.RegisterScene("GameMauBinh", GameMauBinh);
         }
 
         /// <summary>An inactive object (so Awake waits for its fields) under the parent.</summary>
@@ -37,7 +42,44 @@ namespace GameStart
             return component;
         }
 
-        /// <summary>LoadingController, SoundManager and the SmartFox connection, once for the run.</summary>
+        /// <summary>A prefab: out of the scene, so only its clones run.</summary>
+        static T Prefab<T>(string name) where T : Component
+        {
+            T prefab = Engine.MakeAsset(Make<T>(name));
+            prefab.gameObject.SetActive(true);
+            return prefab;
+        }
+
+        /// <summary>Gives each null public list or array of the component that many blank items.</summary>
+        static void Lists(Component owner, int count)
+        {
+            foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                Type type = f.FieldType.IsArray ? f.FieldType.GetElementType()
+                    : f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : null;
+                if (type == null || f.GetValue(owner) != null) continue;
+                Array items = Array.CreateInstance(type, count);
+                for (int i = 0; i < count; i++) items.SetValue(Blank(type, owner.gameObject, f.Name + i), i);
+                if (f.FieldType.IsArray) f.SetValue(owner, items);
+                else
+                {
+                    var list = (IList)Activator.CreateInstance(f.FieldType);
+                    foreach (object item in items) list.Add(item);
+                    f.SetValue(owner, list);
+                }
+            }
+        }
+
+        static object Blank(Type type, GameObject parent, string name)
+        {
+            if (type == typeof(GameObject)) return Show(Make<Transform>(name, parent)).gameObject;
+            if (typeof(Component).IsAssignableFrom(type)) return Show((Component)Make(name, parent).AddComponent(type));
+            var blank = Activator.CreateInstance(type);
+            if (blank is Object asset) asset.name = name;
+            return blank;
+        }
+
+        /// <summary>LoadingController, SoundManager, NoticeManager and the SmartFox connection, once for the run.</summary>
         static void Persistent()
         {
             if (Engine.Objects().Any(o => o.name == "Persistent")) return;
@@ -45,6 +87,7 @@ namespace GameStart
             persistent.AddComponent<LoadingController>();
             persistent.AddComponent<SoundManager>();
             persistent.AddComponent<SmartFoxConnection>();
+            persistent.AddComponent<NoticeManager>().effects = Enumerable.Range(0, 5).Select(i => Prefab<Transform>("effect" + i).gameObject).ToList();
             Object.DontDestroyOnLoad(persistent);
             persistent.SetActive(true);
         }
@@ -88,6 +131,41 @@ namespace GameStart
             freeCoin.boxSuccess.SetActive(true);
             Show(home);
             Show(all);
+        }
+    
+        static void GameMauBinh()
+        {
+            GameObject canvas = Make("Canvas");
+            var game = Make<GameMauBinh>("GameMauBinh", canvas);
+            game.canvas = canvas;
+            game.objCard = Prefab<CardMauBinh>("Card");
+            game.objNotify = Prefab<TextNotify>("Notify").gameObject;
+            game.prefabSFSResponse = Prefab<SFSResponseOutGamePlay>("SFSResponse").gameObject;
+            game.prefabInviteJoinRoom = Show(Make<InviteJoinRoomControl>("InviteJoinRoom", canvas));
+            game.prefabInviteJoinRoom.boxInfoInGame = Make("boxInfoInGame", game.prefabInviteJoinRoom.gameObject);
+            game.objChattingController = Show(Make<ChattingController>("Chat", canvas));
+            game.objAudience = Make<Audience>("Audience", canvas);
+            game.effectBuzz = Make("effectBuzz", canvas);
+            game.txtChiAt = Make<Text>("txtChiAt", canvas);
+            game.boxChat = Make("boxChat", canvas);
+            game.posPlayer = new List<Vector2> { new Vector2(0, -3), new Vector2(5, 0), new Vector2(0, 3), new Vector2(-5, 0) };
+            game.objPlayers = game.posPlayer.Select((p, i) => Make<MauBinhPlayer>("Player" + i, canvas)).ToList();
+            ChatText chatText = Prefab<ChatText>("ChatText");
+            foreach (MauBinhPlayer player in game.objPlayers)
+            {
+                player.mCanvas = canvas;
+                player.objShowMoney = game.objNotify;
+                player.objChatText = chatText.gameObject;
+                player.objBoxInvitePlayer = game.prefabInviteJoinRoom.gameObject;
+                Lists(player, 13);
+                Show(player);
+            }
+            Lists(game, 5);
+            foreach (string limb in new[] { "imgLimbs1", "imgLimbs2", "imgLimbs3" }) Show(Make<Image>(limb, canvas));
+            Show(Make<SettingControler>("Setting", canvas));
+            Show(Make<BoxExitController>("BoxExit", canvas)).objBoxExit = game.objBoxExit;
+            Show(game);
+            canvas.SetActive(true);
         }
     }
 }

@@ -209,7 +209,7 @@ namespace UnityEngine
         internal void RemoveComponent(Component c)
         {
             c.Sleep();
-            c.destroyed = true;
+            c.Destroyed();
             components.Remove(c);
         }
 
@@ -219,7 +219,7 @@ namespace UnityEngine
             foreach (GameObject go in Hierarchy().ToArray())
             {
                 go.destroyed = true;
-                foreach (Component c in go.components) c.destroyed = true;
+                foreach (Component c in go.components.ToArray()) c.Destroyed();
             }
             if (transform.parent != null) transform.parent.children.Remove(transform);
             Engine.roots.Remove(this);
@@ -263,6 +263,13 @@ namespace UnityEngine
             copy.gameObject = owner;
             copy.awoken = copy.enabledNow = false;
             return copy;
+        }
+
+        internal void Destroyed()
+        {
+            if (destroyed) return;
+            destroyed = true;
+            if (awoken && this is MonoBehaviour b) b.Call("OnDestroy");
         }
 
         internal virtual void Wake() { }

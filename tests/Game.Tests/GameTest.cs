@@ -83,4 +83,52 @@ public abstract class GameTest : IDisposable
     }
 
     protected static ISFSObject Sent(string command) { return GameServer.Last(command); }
+
+    /// <summary>An SFSObject of key and value pairs.</summary>
+    protected static SFSObject Sfs(params object[] pairs)
+    {
+        var o = new SFSObject();
+        for (int i = 0; i < pairs.Length; i += 2)
+        {
+            string key = (string)pairs[i];
+            switch (pairs[i + 1])
+            {
+                case int v: o.PutInt(key, v); break;
+                case long v: o.PutLong(key, v); break;
+                case bool v: o.PutBool(key, v); break;
+                case string v: o.PutUtfString(key, v); break;
+                case int[] v: o.PutIntArray(key, v); break;
+                case long[] v: o.PutLongArray(key, v); break;
+                case bool[] v: o.PutBoolArray(key, v); break;
+                case string[] v: o.PutUtfStringArray(key, v); break;
+            }
+        }
+        return o;
+    }
+
+    /// <summary>A server message, delivered at the next frame.</summary>
+    protected static void Push(string command, params object[] pairs)
+    {
+        GameServer.Push(command, Sfs(pairs));
+        Engine.Step();
+    }
+
+    /// <summary>
+    /// A new player taken from home through the room step to the table of that kind; the game
+    /// server answers the room request with the room given, or one where the player sits alone as host.
+    /// </summary>
+    protected T Table<T>(int kind, string id, SFSObject room = null) where T : Component
+    {
+        Home(id);
+        GameServer.JoinReply = room;
+        Find<HomeSceneController>().OnClickSelectGame(kind);
+        Until(() => Find<T>() != null);
+        Engine.Run(1);
+        return Find<T>();
+    }
+
+    protected static string[] Notices()
+    {
+        return Engine.FindAll<TextNotify>().Select(n => n.text.text).ToArray();
+    }
 }

@@ -1,0 +1,331 @@
+using System.Linq;
+using Sfs2X;
+using Sfs2X.Entities.Data;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MauBinhTests : GameTest
+{
+    static readonly int[] E1 = { 32, 33, 34, 12, 13, 46, 47, 20, 25, 30, 1, 51, 6 };
+    static readonly int[] E2 = { 46, 47, 20, 25, 30, 32, 33, 34, 12, 13, 1, 51, 6 };
+    static readonly int[] SixPairs = { 0, 2, 4, 6, 8, 10, 12, 14, 16, 18, 20, 22, 49 };
+    readonly string otherName = UniqueName("o");
+    readonly string me, other;
+
+    public MauBinhTests()
+    {
+        me = NewPlayer(UniqueName("m"));
+        other = NewPlayer(otherName);
+    }
+
+    GameMauBinh Created() { return Table<GameMauBinh>(3, me); }
+
+    /// <summary>A room the other player made, joined at seat 1.</summary>
+    GameMauBinh Joined(bool started = false, long stake = 1000)
+    {
+        return Table<GameMauBinh>(3, me, Sfs("IsCreate", false, "OrderPlayer", 1, "IdUser", new[] { other, me }, "Order", new[] { 0, 1 },
+            "PlayerState", new[] { false, false }, "Host", 0, "Money", stake, "RoomType", 1, "isStartGame", started, "IndexRoom", 4,
+            "IndexLock", new[] { 3 }, "ChiAt", true));
+    }
+
+    /// <summary>The host, with the other player at seat 1, dealt these cards.</summary>
+    GameMauBinh Dealt(int[] cards)
+    {
+        GameMauBinh game = Created();
+        Push("PlayerJoinRoom", "OrderPlayerJoin", 1, "IdPlayerJoin", other);
+        Push("StartGameMauBinh", "Success", true, "Order", new[] { 0, 1 }, "Card", cards, "Time", 30);
+        Until(() => game.BtnSettled.activeSelf);
+        return game;
+    }
+
+    static int[] Ids() { return GameMauBinh.arrCard.Select(c => c.IdCard).ToArray(); }
+
+    static string[] Limbs()
+    {
+        return new[] { GameMauBinh.imgLimbs1, GameMauBinh.imgLimbs2, GameMauBinh.imgLimbs3 }.Select(i => i.sprite.name.Substring(17)).ToArray();
+    }
+
+    [Fact]
+    public void ACreatedRoomMakesMeHostAndAJoinedRoomShowsItsSeats()
+    {
+        GameMauBinh game = Created();
+        Assert.True(game.objPlayers[0].IsHost && game.objPlayers[0].gameObject.activeSelf);
+        Assert.Equal("Bàn: 1", game.txtIndexRoom.text);
+        Assert.Equal("1.000", game.txtMoneyRoom.text);
+        Assert.Equal("Bình dân", game.txtTypeRoom.text);
+        Assert.NotNull(Sent("GetInforRoom"));
+
+        game = Joined();
+        Assert.Equal("Bàn: 5", game.txtIndexRoom.text);
+        Assert.Equal("Đại gia", game.txtTypeRoom.text);
+        Assert.Equal(otherName, game.objPlayers[3].txtNamePlayer.text);
+        Assert.True(game.objPlayers[3].imgHost.gameObject.activeSelf);
+        Assert.False(game.objPlayers[0].IsHost);
+        Assert.True(game.objPlayers[2].imgLock.gameObject.activeSelf);
+        Assert.True(game.txtChiAt.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void JoiningARunningRoundWaitsAndAsksForThePlayersState()
+    {
+        GameMauBinh game = Joined(started: true);
+        Assert.StartsWith("Bàn đang chơi vui lòng đợi!", game.objAudience.txtNotify.text);
+        Assert.False(game.BtnReady.activeSelf);
+        Assert.NotNull(Sent("MauBinhStatePlayer"));
+        Push("MauBinhStatePlayer", "Order", new[] { 0 }, "StatePlayers", new[] { true }, "Spectator", new[] { 1 });
+        Assert.Equal("Xếp xong", game.objPlayers[3].txtState.text);
+        Assert.Equal(Color.gray, game.objPlayers[0].btnAvarta.GetComponent<Image>().color);
+    }
+
+    [Fact]
+    public void APlayerJoiningFillsTheSeat()
+    {
+        GameMauBinh game = Created();
+        Push("PlayerJoinRoom", "OrderPlayerJoin", 2, "IdPlayerJoin", other);
+        Engine.Run(1);
+        Assert.True(game.objPlayers[2].IsActive);
+        Assert.Equal(otherName, game.objPlayers[2].txtNamePlayer.text);
+        Assert.Equal("500.000", game.objPlayers[2].txtMoneyPlayer.text);
+    }
+
+    [Fact]
+    public void ReadySendsAndTheServersStateShowsTheTick()
+    {
+        GameMauBinh game = Joined();
+        game.ClickReady();
+        Assert.True(Sent("ReadyMauBinh").GetBool("isReady"));
+        Assert.Equal(1, Sent("ReadyMauBinh").GetInt("Order"));
+        Push("StateMauBinh", "PlayerState", new[] { true }, "Order", new[] { 1 });
+        Assert.True(game.objPlayers[0].objCheck.activeSelf);
+        Assert.Equal("imgButton1", game.BtnReady.GetComponent<Image>().sprite.name);
+        Push("MauBinhErro");
+        Assert.Contains("Bạn không đủ tiền chơi bàn chơi này", Notices());
+    }
+
+    [Fact]
+    public void TooLittleMoneyIsNotReady()
+    {
+        GameMauBinh game = Joined(stake: 100000);
+        game.ClickReady();
+        Assert.Null(Sent("ReadyMauBinh"));
+        Assert.Contains("Bạn không đủ tiền chơi bàn chơi này", Notices());
+    }
+
+    [Fact]
+    public void AFailedStartSaysWhy()
+    {
+        Created();
+        Push("StartGameMauBinh", "Success", false);
+        Assert.Contains("Chưa có đối thủ", Notices());
+        Push("PlayerJoinRoom", "OrderPlayerJoin", 1, "IdPlayerJoin", other);
+        Push("StartGameMauBinh", "Success", false);
+        Assert.Contains("đối thủ chưa sẵn sàng", Notices());
+    }
+
+    [Fact]
+    public void ThirteenCardsAreDealtWithTheTimer()
+    {
+        GameMauBinh game = Dealt(E1);
+        Assert.Equal(E1, Ids());
+        Assert.Equal("Deck/33", GameMauBinh.arrCard[0].GetComponentInChildren<Image>().sprite.name);
+        Assert.True(game.objTimeDown.rectTransform.localScale.x < 1);
+        Assert.Equal("Đang xếp", game.objPlayers[1].txtState.text);
+        Push("MauBinh_TimeThink", "Time", 1);
+        Engine.Run(1.2f);
+        Assert.Equal(1, game.objTimeDown.rectTransform.localScale.x);
+    }
+
+    [Fact]
+    public void DraggingACardOntoAnotherSwapsThemAndSendsTheHand()
+    {
+        Dealt(E2);
+        Assert.Equal(new[] { "BinhError", "BinhError", "BinhError" }, Limbs());
+        CardMauBinh card = GameMauBinh.arrCard[0];
+        for (int i = 0; i < 5; i++)
+        {
+            Engine.MousePosition = GameMauBinh.arrCard[5 + i].PosCard;
+            Engine.Send(GameMauBinh.arrCard[i].gameObject, "OnMouseDrag");
+            Engine.Send(GameMauBinh.arrCard[i].gameObject, "OnMouseUp");
+            Engine.Run(0.5f);
+        }
+        Assert.Equal(E1, Ids());
+        Assert.Equal(E1, Sent("FinishMauBinh").GetIntArray("Card"));
+        Assert.False(Sent("FinishMauBinh").GetBool("isFinish"));
+        Assert.Equal(new[] { "Full_House", "One_Pair", "High_Card" }, Limbs());
+    }
+
+    [Fact]
+    public void ASpecialHandShowsItsLabelOnEveryRow()
+    {
+        Dealt(SixPairs);
+        Assert.Equal(new[] { "SixPairs", "SixPairs", "SixPairs" }, Limbs());
+    }
+
+    [Fact]
+    public void AutoArrangeGivesAValidSplitOfTheSameCards()
+    {
+        Dealt(new[] { 4, 7, 40, 2, 47, 50, 8, 1, 16, 23, 15, 29, 34 });
+        GameMauBinh game = Find<GameMauBinh>();
+        game.ClickBtnAI();
+        Assert.Equal(new[] { 4, 7, 40, 2, 47, 50, 8, 1, 16, 23, 15, 29, 34 }.OrderBy(i => i), Ids().OrderBy(i => i));
+        Assert.False(RulesMauBinh.CheckErr(GameMauBinh.arrCard));
+    }
+
+    [Fact]
+    public void FinishingSendsAndAFouledHandAsksFirst()
+    {
+        GameMauBinh game = Dealt(E1);
+        game.ClickSettled();
+        Assert.True(Sent("FinishMauBinh").GetBool("isFinish"));
+        game.ClickSettled();
+        Assert.False(Sent("FinishMauBinh").GetBool("isFinish"));
+
+        game = Dealt(E2);
+        GameServer.Requests.Clear();
+        game.ClickSettled();
+        Assert.Equal(Vector3.one, game.objBoxBinhLung.transform.localScale);
+        Assert.Null(Sent("FinishMauBinh"));
+        game.ClickBtnCancel_BoxBinhLung();
+        Assert.Null(Sent("FinishMauBinh"));
+        game.ClickSettled();
+        game.ClickBtnOk_BoxBinhLung();
+        Assert.True(Sent("FinishMauBinh").GetBool("isFinish"));
+
+        Push("FinishMauBinh", "isFinishs", new[] { true }, "Order", new[] { 1 });
+        Assert.Equal("Xếp xong", game.objPlayers[1].txtState.text);
+    }
+
+    [Fact]
+    public void TheEndComparesTheRowsThenPaysAndResets()
+    {
+        GameMauBinh game = Dealt(E1);
+        Push("CompleteMauBinh", "Order", new[] { 0, 1 }, "Card", E1.Concat(E2).ToArray());
+        Assert.Equal("Thắng 1 chi", game.objPlayers[0].txtResult.text);
+        Engine.Run(12);
+        Assert.Equal("Thắng 6 Chi", game.objPlayers[0].txtResult.text);
+        Assert.Equal("+5.820", game.objPlayers[0].txtMoney.text);
+        Assert.Equal("Thua -6 Chi", game.objPlayers[1].txtResult.text);
+        Engine.Run(9);
+        Assert.True(game.BtnReady.activeSelf);
+        Assert.False(game.objPlayers[0].objPopResult.activeSelf);
+    }
+
+    [Fact]
+    public void ChatShowsOnTheSendersSeat()
+    {
+        GameMauBinh game = Created();
+        Push("PlayerJoinRoom", "OrderPlayerJoin", 1, "IdPlayerJoin", other);
+        Push("PlayerChatting", "ChatType", 0, "Order", 1, "ChatContent", 3);
+        Assert.Equal("Chat/Emotion/3", game.objPlayers[1].imgChat.sprite.name);
+        Push("PlayerChatting", "ChatType", 1, "Order", 1, "ChatContent", 4);
+        Assert.Equal("Chat/SimpleText/4", game.objPlayers[1].imgChatSimple.sprite.name);
+        Push("PlayerChatting", "ChatType", 2, "Order", 1, "ChatContent", "xin chào");
+        Assert.Equal("xin chào", game.objPlayers[1].objShowChat.transform.GetComponentInChildren<ChatText>().txtChat.text);
+        Engine.Run(4.5f);
+        Assert.False(game.objPlayers[1].imgChat.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void BuzzIsSentAndShown()
+    {
+        GameMauBinh game = Created();
+        game.ClickBuzz();
+        Assert.NotNull(Sent("BPlayerBuzz"));
+        Push("BPlayerBuzz");
+        Assert.True(game.effectBuzz.activeSelf);
+    }
+
+    [Fact]
+    public void TheInfoBoxKicksAndBefriends()
+    {
+        GameMauBinh game = Created();
+        Push("PlayerJoinRoom", "OrderPlayerJoin", 1, "IdPlayerJoin", other);
+        Engine.Run(1);
+        game.objPlayers[1].ClickBtnAvarta();
+        game.ClickBtnAvartar();
+        Engine.Run(1);
+        Assert.True(game.prefabInviteJoinRoom.boxInfoInGame.activeSelf);
+        Assert.Equal(otherName, game.prefabInviteJoinRoom.txtName.text);
+        Assert.True(game.btnKick.activeSelf);
+        game.ClickBtnKickPlayer();
+        Assert.Equal(1, Sent("MauBinhKick").GetInt("IndexKick"));
+
+        game.ClickBtn_AddFriend();
+        Assert.Contains(other, Api.Friends[me]);
+        game.ClickBtn_RemoveFriend();
+        Assert.DoesNotContain(other, Api.Friends[me]);
+
+        Push("QuaviNixUserOnline", "UserName", new[] { "a", "b" });
+        Assert.Equal(new[] { "a", "b" }, game.prefabInviteJoinRoom.listUserOnline);
+
+        Push("MauBinhKick", "IndexKick", 0);
+        Assert.True(GameConfig.isBeKick);
+        Assert.NotNull(Sent("MauBinhLeaveRoom"));
+        Assert.Equal("ConnectRoom", Engine.CurrentScene);
+    }
+
+    [Fact]
+    public void TheHostsSettingsAreSentAndTheServersApplied()
+    {
+        GameMauBinh game = Created();
+        SettingControler setting = Find<SettingControler>();
+        setting.ClictBtnSetting();
+        setting.inputTextMoney.text = "5000";
+        setting.inputTextPass.text = "pw";
+        setting.ClickBtnNum3();
+        setting.ClickBtnOk();
+        Assert.Equal(5000, Sent("MauBinh_Setting").GetLong("Money"));
+        Assert.Equal("pw", Sent("MauBinh_Setting").GetUtfString("Password"));
+        Assert.Equal(3, Sent("MauBinh_Setting").GetInt("MaxMember"));
+
+        Push("SettingRoom", "IndexLock", new[] { 2 }, "Money", 5000L, "ChiAt", true, "IsGetRoomSetting", false);
+        Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text.StartsWith("Tiền cược: 5.000"));
+        Assert.Contains("Bạn đã cài đặt thành công", Notices());
+        Assert.Equal("5.000", game.txtMoneyRoom.text);
+        Assert.True(game.txtChiAt.gameObject.activeSelf);
+        Assert.True(game.objPlayers[2].IsLock);
+    }
+
+    [Fact]
+    public void MoneyFromAnotherPlayerShowsItsPopup()
+    {
+        Created();
+        Push("SendMoneyToUser", "OrderPlayer", "me", "UserName", otherName, "Money", 25000L);
+        Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text == otherName + " đã tặng bạn 25.000");
+    }
+
+    [Fact]
+    public void LeavingAsksDuringARoundAndGoesToTheRoomStep()
+    {
+        GameMauBinh game = Dealt(E1);
+        game.ShowBoxExit();
+        Assert.Equal(Vector3.one, game.objBoxExit.transform.localScale);
+        Assert.Null(Sent("MauBinhLeaveRoom"));
+        game.ClickBtnOk_BoxExit();
+        Assert.NotNull(Sent("MauBinhLeaveRoom"));
+        Until(() => Engine.CurrentScene == "ConnectRoom");
+
+        Until(() => Find<BoxExitController>() != null);
+        GameServer.Requests.Clear();
+        Find<BoxExitController>().ClickBtnOk();
+        Engine.Step();
+        Assert.NotNull(Sent("MauBinhLeaveRoom"));
+        Assert.Equal("HomeOptionScene", Engine.CurrentScene);
+    }
+
+    [Fact]
+    public void APlayerLeavingEmptiesTheSeatMovesTheHostAndCutsTheRound()
+    {
+        GameMauBinh game = Joined();
+        Push("MauBinhDisconnect", "Host", 1, "Order", 0, "NumStartGame", 1);
+        Assert.False(game.objPlayers[3].IsActive);
+        Assert.True(game.objPlayers[0].IsHost);
+        Assert.Equal("imgButton4", game.BtnReady.GetComponent<Image>().sprite.name);
+
+        game = Dealt(E1);
+        Push("MauBinhDisconnect", "Host", 0, "Order", 1, "NumStartGame", 1);
+        Assert.True(game.BtnReady.activeSelf);
+        Assert.False(game.BtnSettled.activeSelf);
+    }
+}
