@@ -20,6 +20,7 @@ namespace GameStart
             Engine.RegisterScene("HomeOptionScene", HomeOptionScene);
             Engine.RegisterScene("ConnectRoom", () => Show(Make<ConnectRoom>("ConnectRoom")));
             Engine.RegisterScene("GameMauBinh", GameMauBinh);
+            Engine.RegisterScene("GameTLMN", GameTLMN);
         }
 
         /// <summary>An inactive object (so Awake waits for its fields) under the parent.</summary>
@@ -164,6 +165,40 @@ namespace GameStart
             foreach (string limb in new[] { "imgLimbs1", "imgLimbs2", "imgLimbs3" }) Show(Make<Image>(limb, canvas));
             Show(Make<SettingControler>("Setting", canvas));
             Show(Make<BoxExitController>("BoxExit", canvas)).objBoxExit = game.objBoxExit;
+            Show(game);
+            canvas.SetActive(true);
+        }
+    
+        /// <summary>The table's shared objects: the settings popup and the player box.</summary>
+        static void TableObjects(GameObject canvas, out GameObject prefabSFSResponse, out InviteJoinRoomControl invite)
+        {
+            prefabSFSResponse = Prefab<SFSResponseOutGamePlay>("SFSResponse").gameObject;
+            invite = Show(Make<InviteJoinRoomControl>("InviteJoinRoom", canvas));
+            invite.boxInfoInGame = Make("boxInfoInGame", invite.gameObject);
+        }
+
+        static void GameTLMN()
+        {
+            GameObject canvas = Make("Canvas");
+            var game = Make<GameTLMN>("GameTLMN", canvas);
+            TableObjects(canvas, out game.prefabSFSResponse, out game.prefabInviteJoinRoom);
+            game.deck = Show(Make<TLMNDeck>("Deck", canvas));
+            TLMNCard card = Make<TLMNCard>("Card");
+            card.rect = (RectTransform)card.transform;
+            card.gameObject.AddComponent<TLMNCardEventHandler>().card = card;
+            game.deck.cardPrefab = Engine.MakeAsset(card);
+            card.gameObject.SetActive(true);
+            game.players = Enumerable.Range(0, 4).Select(i => Make<TLMNPlayer>("Player" + i, canvas)).ToList();
+            foreach (TLMNPlayer player in game.players)
+            {
+                player.rect = (RectTransform)player.transform;
+                Lists(player, 7);
+                Show(player);
+            }
+            game.imgNotice = Make<Image>("imgNotice", canvas);
+            Make<Text>("txtSuperWin", game.imgNotice.gameObject);
+            game.txtNotice = Make<Text>("txtNotice", canvas);
+            Lists(game, 4);
             Show(game);
             canvas.SetActive(true);
         }

@@ -58,6 +58,7 @@ namespace Sfs2X
             room.PutInt("RoomType", 0);
             room.PutInt("IndexRoom", 0);
             room.PutLong("Money", 1000);
+            room.PutInt("Time", 15);
             return room;
         }
 
