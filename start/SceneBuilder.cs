@@ -21,6 +21,7 @@ namespace GameStart
             Engine.RegisterScene("ConnectRoom", () => Show(Make<ConnectRoom>("ConnectRoom")));
             Engine.RegisterScene("GameMauBinh", GameMauBinh);
             Engine.RegisterScene("GameTLMN", GameTLMN);
+            Engine.RegisterScene("GameCao", GameCao);
         }
 
         /// <summary>An inactive object (so Awake waits for its fields) under the parent.</summary>
@@ -199,6 +200,49 @@ namespace GameStart
             Make<Text>("txtSuperWin", game.imgNotice.gameObject);
             game.txtNotice = Make<Text>("txtNotice", canvas);
             Lists(game, 4);
+            Show(game);
+            canvas.SetActive(true);
+        }
+    
+        static AlertController Alerts(GameObject canvas)
+        {
+            var alerts = Show(Make<AlertController>("Alert", canvas));
+            alerts.txtAlert.gameObject.SetActive(false);
+            alerts.effectBuzz.SetActive(false);
+            return alerts;
+        }
+
+        /// <summary>A card prefab of that kind, with its face and its button.</summary>
+        static T CardPrefab<T>() where T : Card
+        {
+            T card = Make<T>("Card");
+            card.gameObject.AddComponent<Image>();
+            card.gameObject.AddComponent<Button>();
+            Engine.MakeAsset(card).gameObject.SetActive(true);
+            return card;
+        }
+
+        static void GameCao()
+        {
+            GameObject canvas = Make("Canvas");
+            var game = Make<GameCao>("GameCao", canvas);
+            TableObjects(canvas, out game.prefabSFSResponse, out game.prefabInviteJoinRoom);
+            game.caoAlertController = Alerts(canvas);
+            CaoCard card = CardPrefab<CaoCard>();
+            card.rectTranform = (RectTransform)card.transform;
+            game.objPlayers = Enumerable.Range(0, 5).Select(i => i == 0 ? (CaoPlayer)Make<CaoMyPlayer>("Player0", canvas) : Make<CaoOpponent>("Player" + i, canvas)).ToList();
+            foreach (CaoPlayer player in game.objPlayers)
+            {
+                player.gameCao = game;
+                player.objCard = card;
+                player.rectTransform = (RectTransform)player.transform;
+                Show(player);
+            }
+            var controller = Make<CaoController>("CaoController", canvas);
+            controller.gameCao = game;
+            controller.boxLeaveRoom = Make("boxLeaveRoom", canvas);
+            Show(controller);
+            Lists(game, 5);
             Show(game);
             canvas.SetActive(true);
         }

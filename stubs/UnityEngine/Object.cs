@@ -156,12 +156,25 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            var c = (Component)Activator.CreateInstance(type);
+            var c = (Component)Create(type);
             c.gameObject = this;
             components.Add(c);
             Engine.FillFields(c);
             if (activeInHierarchy) c.Wake();
             return c;
+        }
+
+        // A component class with only constructors that take arguments is made as the engine makes
+        // it: without them, running the constructor of its nearest base that takes none.
+        static object Create(Type type)
+        {
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            if (type.GetConstructor(any, null, Type.EmptyTypes, null) != null) return Activator.CreateInstance(type, true);
+            object created = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            Type t = type.BaseType;
+            while (t.GetConstructor(any, null, Type.EmptyTypes, null) == null) t = t.BaseType;
+            t.GetConstructor(any, null, Type.EmptyTypes, null).Invoke(created, null);
+            return created;
         }
 
         public static GameObject Find(string name)

@@ -1,0 +1,3 @@
+namespace B_ConnectServer.ConnectFox
+{
+}
