@@ -487,6 +487,7 @@ public class CattePlayer : MonoBehaviour
 	#endregion
 
 	public void SetWhite(Sprite spWhite){
+		imgWhite.sprite = spWhite;
 		imgWhite.SetNativeSize();
 		imgWhite.gameObject.SetActive(true);
 	}

@@ -3,6 +3,8 @@
 /// </summary>
 public class GameConfig
 {
+    public enum CHAT { CHAT_EMOTION, CHAT_QUICK, CHAT_CUSTOM }
+
     public static int GameKind;
     public static int RoomTime;
     public static long RoomMoney;

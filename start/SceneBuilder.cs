@@ -22,6 +22,7 @@ namespace GameStart
             Engine.RegisterScene("GameMauBinh", GameMauBinh);
             Engine.RegisterScene("GameTLMN", GameTLMN);
             Engine.RegisterScene("GameCao", GameCao);
+            Engine.RegisterScene("GameCatte", GameCatte);
         }
 
         /// <summary>An inactive object (so Awake waits for its fields) under the parent.</summary>
@@ -216,7 +217,7 @@ namespace GameStart
         static T CardPrefab<T>() where T : Card
         {
             T card = Make<T>("Card");
-            card.gameObject.AddComponent<Image>();
+            card.gameObject.AddComponent<Image>().sprite = new Sprite { name = "back" };
             card.gameObject.AddComponent<Button>();
             Engine.MakeAsset(card).gameObject.SetActive(true);
             return card;
@@ -242,6 +243,28 @@ namespace GameStart
             controller.gameCao = game;
             controller.boxLeaveRoom = Make("boxLeaveRoom", canvas);
             Show(controller);
+            Lists(game, 5);
+            Show(game);
+            canvas.SetActive(true);
+        }
+    
+        static void GameCatte()
+        {
+            GameObject canvas = Make("Canvas");
+            var game = Make<GameCatte>("GameCatte", canvas);
+            TableObjects(canvas, out game.prefabSFSResponse, out game.prefabInviteJoinRoom);
+            game.catteAlertController = Alerts(canvas);
+            CatteCard card = CardPrefab<CatteCard>();
+            card.rectTranform = (RectTransform)card.transform;
+            game.objPlayers = Enumerable.Range(0, 5).Select(i => (CattePlayer)Make<CatteOpponent>("Player" + i, canvas)).ToList();
+            foreach (CattePlayer player in game.objPlayers)
+            {
+                player.gameCatte = game;
+                player.objCard = card;
+                player.rectTransform = (RectTransform)player.transform;
+                Show(player);
+            }
+            Show(Make<Text>("txtRound", game.imgRound.gameObject));
             Lists(game, 5);
             Show(game);
             canvas.SetActive(true);

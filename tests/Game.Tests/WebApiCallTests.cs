@@ -30,10 +30,14 @@ public class WebApiCallTests : GameTest
         Assert.Equal("3", Get(cb => api.PostUserInformation(id, "3", (ok, j) => cb(ok, j))).ToString("avatar"));
         Assert.Equal(3, (int)Api.Players[id]["avatar"]);
 
+        Api.Players[id]["money"] = 90000000L;
         Get(cb => api.GetListTopRiches((ok, j) => cb(ok, j), context));
-        Assert.Contains(api.getTopRiches(), r => r.UserId == id && r.UserMoney == 500000);
+        Assert.Equal(id, api.getTopRiches()[0].UserId);
+        Assert.Equal(90000000, api.getTopRiches()[0].UserMoney);
+        Api.Players[id]["game"]["1"]["score"] = 99999L;
         Get(cb => api.GetListTopMaster(1, (ok, j) => cb(ok, j), context));
-        Assert.Contains(api.getTopMaster(), r => r.UserId == id && r.UserName == name);
+        Assert.Equal(name, api.getTopMaster()[0].UserName);
+        Assert.Equal(99999, api.getTopMaster()[0].UserLevel);
 
         JSON[] events = null;
         api.GetListEvent((ok, list) => events = list, context);
