@@ -24,6 +24,31 @@ public class AlertController : MonoBehaviour
         AlertSettingRoom("Đối thủ chưa sẵn sàng!");
     }
 
+    public void AlertCannotCatchCard()
+    {
+        AlertSettingRoom("Bạn không thể ăn lá bài này!");
+    }
+
+    public void AlertCannotHitCard()
+    {
+        AlertSettingRoom("Bạn không thể đánh lá bài này!");
+    }
+
+    public void AlertCannotCreatePhom()
+    {
+        AlertSettingRoom("Các lá bài này không tạo thành phỏm!");
+    }
+
+    public void AlertCannotShowPhom()
+    {
+        AlertSettingRoom("Bạn không thể hạ phỏm!");
+    }
+
+    public void AlertCannotSendCard()
+    {
+        AlertSettingRoom("Bạn không thể gửi bài!");
+    }
+
     public void AlertBuzz()
     {
         NoticeManager.instance.Appear(effectBuzz, false, 2);

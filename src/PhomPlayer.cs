@@ -8,6 +8,8 @@ using UnityEngine.UI;
 /// here, so a seat subclass supplies the actual card layout.
 /// </summary>
 public class PhomPlayer : MonoBehaviour {
+    // Spacing of the cards in the local player's hand, and of the small cards on the table.
+    protected const float DISTANCE_CARD_NORMAL = 60f, DISTANCE_CARD_SMALL = 30f;
     public GamePhom gamePhom;
     public RectTransform rectTransform; // RectTransform cua chinh doi tuong nay
 	public Text txtAlert;

@@ -23,6 +23,7 @@ namespace GameStart
             Engine.RegisterScene("GameTLMN", GameTLMN);
             Engine.RegisterScene("GameCao", GameCao);
             Engine.RegisterScene("GameCatte", GameCatte);
+            Engine.RegisterScene("GamePhom", GamePhom);
         }
 
         /// <summary>An inactive object (so Awake waits for its fields) under the parent.</summary>
@@ -266,6 +267,30 @@ namespace GameStart
             }
             Show(Make<Text>("txtRound", game.imgRound.gameObject));
             Lists(game, 5);
+            Show(game);
+            canvas.SetActive(true);
+        }
+    
+        static void GamePhom()
+        {
+            GameObject canvas = Make("Canvas");
+            var game = Make<GamePhom>("GamePhom", canvas);
+            TableObjects(canvas, out game.prefabSFSResponse, out game.prefabInviteJoinRoom);
+            game.phomAlertController = Alerts(canvas);
+            PhomCard card = CardPrefab<PhomCard>();
+            card.rectTranform = (RectTransform)card.transform;
+            game.objPlayers = Enumerable.Range(0, 4).Select(i => i == 0 ? (PhomPlayer)Make<PhomMyPlayer>("Player0", canvas) : Make<PhomOpponent>("Player" + i, canvas)).ToList();
+            foreach (PhomPlayer player in game.objPlayers)
+            {
+                player.gamePhom = game;
+                player.objCard = card;
+                player.rectTransform = (RectTransform)player.transform;
+                player.txtScore = Show(Make<Text>("txtScore", Show(Make<Transform>("objScore", player.gameObject)).gameObject));
+                Lists(player, 4);
+                Show(player);
+            }
+            Show(Make<Text>("txtRound", game.imgRound.gameObject));
+            Lists(game, 4);
             Show(game);
             canvas.SetActive(true);
         }
