@@ -3,7 +3,7 @@ using UnityEngine;
 public class FinalCardClick : MonoBehaviour
 {
 
-    public GameXiTo gameManager;
+    public GameXiPe gameManager;
     /// <summary>
     /// Unity calls this only if the object has a Collider; gameManager must be assigned first.
     /// </summary>

@@ -290,7 +290,7 @@ public class XiPePlayer : MonoBehaviour {
 	}
 	public void CountDown() {
 		imgTime.fillAmount -= 0.02f / timeThink;
-		if (imgTime.fillAmount < 0f) {
+		if (imgTime.fillAmount <= 0f) {
 			StopTurnPlayer ();
 		}
 	}
@@ -406,7 +406,7 @@ public class XiPePlayer : MonoBehaviour {
 
 	public void Chat(int _content, int type) {
 		imgChat.gameObject.SetActive(true);
-		imgChat.sprite = Utility.GetIconChatEmotion(_content);
+		imgChat.sprite = type == (int)GameChatType.CHAT_TYPE_EMOTION ? Utility.GetIconChatEmotion(_content) : Utility.GetIconChatSimpleText(_content);
 		// Stopping by string name only works because RemoveChat is also started by name.
 		StopCoroutine("RemoveChat");
 		// 40 ticks of 0.1 s keeps an emotion visible for about 4 s; a new chat restarts the count.

@@ -108,7 +108,7 @@ public class XiPeSFSResponse : SFSResponse
                 phieuGameManager.PlayerLeaveRoom(order,Host);
                 break;
             case "SettingRoom": {
-                GameObject goSFS = Instantiate(phieuGameManager.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                GameObject goSFS = Object.Instantiate(phieuGameManager.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                 goSFS.transform.SetParent(phieuGameManager.transform.parent, false);
                 // Cast to concrete SFSObject because the out-of-game helpers take that type.
                 SFSObject data = (SFSObject) dataObj;
@@ -125,7 +125,7 @@ public class XiPeSFSResponse : SFSResponse
                     break;
             }
             case "SendMoneyToUser": {
-                GameObject goSFS = Instantiate(phieuGameManager.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                GameObject goSFS = Object.Instantiate(phieuGameManager.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                 goSFS.transform.SetParent(phieuGameManager.transform.parent, false);
                 SFSObject data = (SFSObject) dataObj;
                 goSFS.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney(data);

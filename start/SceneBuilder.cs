@@ -24,6 +24,7 @@ namespace GameStart
             Engine.RegisterScene("GameCao", GameCao);
             Engine.RegisterScene("GameCatte", GameCatte);
             Engine.RegisterScene("GamePhom", GamePhom);
+            Engine.RegisterScene("GameXiPe", GameXiPe);
         }
 
         /// <summary>An inactive object (so Awake waits for its fields) under the parent.</summary>
@@ -291,6 +292,39 @@ namespace GameStart
             }
             Show(Make<Text>("txtRound", game.imgRound.gameObject));
             Lists(game, 4);
+            Show(game);
+            canvas.SetActive(true);
+        }
+    
+        static void GameXiPe()
+        {
+            GameObject canvas = Make("Canvas");
+            var game = Make<GameXiPe>("GameXiPe", canvas);
+            TableObjects(canvas, out game.prefabSFSResponse, out game.prefabInviteJoinRoom);
+            game.effect = Show(Make<XiPeEffect>("Effect", canvas));
+            Lists(game.effect, 2);
+            MoneyTo moneyTo = Prefab<MoneyTo>("MoneyTo");
+            Lists(moneyTo, 4);
+            BoxTo boxTo = Prefab<BoxTo>("BoxTo");
+            boxTo.pfMoneyTo = moneyTo;
+            GameObject notify = Prefab<TextNotify>("Notify").gameObject;
+            GameObject chatText = Prefab<ChatText>("ChatText").gameObject;
+            game.listPlayer = Enumerable.Range(0, 5).Select(i => Make<XiPePlayer>("Player" + i, canvas)).ToList();
+            foreach (XiPePlayer player in game.listPlayer)
+            {
+                player.ListCard = Enumerable.Range(0, 5).Select(i =>
+                {
+                    XiPeCard card = Show(Make<XiPeCard>("Card" + i, player.gameObject));
+                    card.imgCard = card.GetComponent<Image>();
+                    return card;
+                }).ToList();
+                player.pfTo = boxTo;
+                player.objShowAddMoney = notify;
+                player.objChatText = chatText;
+                player.objBoxInvitePlayer = game.prefabInviteJoinRoom.gameObject;
+                Show(player);
+            }
+            Show(Make<FinalCardClick>("FinalCard", canvas)).gameManager = game;
             Show(game);
             canvas.SetActive(true);
         }

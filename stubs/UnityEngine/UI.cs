@@ -30,7 +30,8 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1;
+        float fill = 1;
+        public float fillAmount { get { return fill; } set { fill = System.Math.Clamp(value, 0, 1); } }
     }
 
     public class Text : MaskableGraphic

@@ -120,7 +120,7 @@ public class PhomTests : GameTest
         Push("PhomTakeCard", "OrderPlayer", 1, "IdCard", 31);
         Assert.Single(Engine.FindAll<PhomCard>(), c => c.transform.parent == game.objPlayers[1].objCardInHands.transform);
         Engine.Run(1.2f);
-        Assert.Empty(Engine.FindAll<PhomCard>().Where(c => c.transform.parent == game.objPlayers[1].objCardInHands.transform));
+        Assert.DoesNotContain(Engine.FindAll<PhomCard>(), c => c.transform.parent == game.objPlayers[1].objCardInHands.transform);
     }
 
     [Fact]
