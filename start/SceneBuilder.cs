@@ -25,6 +25,7 @@ namespace GameStart
             Engine.RegisterScene("GameCatte", GameCatte);
             Engine.RegisterScene("GamePhom", GamePhom);
             Engine.RegisterScene("GameXiPe", GameXiPe);
+            Engine.RegisterScene("GameTaiXiu", GameTaiXiu);
         }
 
         /// <summary>An inactive object (so Awake waits for its fields) under the parent.</summary>
@@ -325,6 +326,19 @@ namespace GameStart
                 Show(player);
             }
             Show(Make<FinalCardClick>("FinalCard", canvas)).gameManager = game;
+            Show(game);
+            canvas.SetActive(true);
+        }
+    
+        static void GameTaiXiu()
+        {
+            GameObject canvas = Make("Canvas");
+            var game = Make<GameTaiXiuManager>("GameTaiXiu", canvas);
+            game.prefabSFSResponse = Prefab<SFSResponseOutGamePlay>("SFSResponse").gameObject;
+            game.chipPrefab = Prefab<Text>("Chip").gameObject;
+            game.objWinLose = Make("objWinLose", canvas);
+            game.betAreas = Enumerable.Range(0, 18).Select(i => Show(Make<Transform>("BetArea" + i, canvas))).ToList();
+            Lists(game, 16);
             Show(game);
             canvas.SetActive(true);
         }

@@ -156,6 +156,7 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            if (typeof(Transform).IsAssignableFrom(type)) return transform;
             var c = (Component)Create(type);
             c.gameObject = this;
             components.Add(c);
