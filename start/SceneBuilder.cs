@@ -146,9 +146,7 @@ namespace GameStart
             game.canvas = canvas;
             game.objCard = Prefab<CardMauBinh>("Card");
             game.objNotify = Prefab<TextNotify>("Notify").gameObject;
-            game.prefabSFSResponse = Prefab<SFSResponseOutGamePlay>("SFSResponse").gameObject;
-            game.prefabInviteJoinRoom = Show(Make<InviteJoinRoomControl>("InviteJoinRoom", canvas));
-            game.prefabInviteJoinRoom.boxInfoInGame = Make("boxInfoInGame", game.prefabInviteJoinRoom.gameObject);
+            TableObjects(canvas, out game.prefabSFSResponse, out game.prefabInviteJoinRoom);
             game.objChattingController = Show(Make<ChattingController>("Chat", canvas));
             game.objAudience = Make<Audience>("Audience", canvas);
             game.effectBuzz = Make("effectBuzz", canvas);

@@ -5,32 +5,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class CaoTests : GameTest
+public class CaoTests : TableTest
 {
-    readonly string otherName = UniqueName("o");
-    readonly string me, other;
+    GameCao Created() { return WithOther<GameCao>(4); }
 
-    public CaoTests()
-    {
-        me = NewPlayer(UniqueName("m"));
-        other = NewPlayer(otherName);
-    }
-
-    /// <summary>My room, the other player at seat 1.</summary>
-    GameCao Created()
-    {
-        GameCao game = Table<GameCao>(4, me);
-        Push("PlayerJoinRoom", "OrderPlayerJoin", 1, "IdPlayerJoin", other);
-        Engine.Run(1);
-        return game;
-    }
-
-    /// <summary>The other player's room, joined at seat 1.</summary>
-    GameCao Joined()
-    {
-        return Table<GameCao>(4, me, Sfs("IsCreate", false, "OrderPlayer", 1, "Host", 0, "IdUser", new[] { other, me }, "Order", new[] { 0, 1 },
-            "PlayerState", new[] { false, false }, "IndexLock", new int[0], "Money", 1000L, "Time", 15, "isStartGame", false));
-    }
+    GameCao Joined() { return Joined<GameCao>(4); }
 
     GameCao Dealt()
     {

@@ -4,31 +4,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class CatteTests : GameTest
+public class CatteTests : TableTest
 {
-    readonly string otherName = UniqueName("o");
-    readonly string me, other;
+    GameCatte Created() { return WithOther<GameCatte>(6); }
 
-    public CatteTests()
-    {
-        me = NewPlayer(UniqueName("m"));
-        other = NewPlayer(otherName);
-    }
-
-    /// <summary>My room, the other player at seat 1.</summary>
-    GameCatte Created()
-    {
-        GameCatte game = Table<GameCatte>(6, me);
-        Push("PlayerJoinRoom", "OrderPlayerJoin", 1, "IdPlayerJoin", other);
-        Engine.Run(1);
-        return game;
-    }
-
-    GameCatte Joined()
-    {
-        return Table<GameCatte>(6, me, Sfs("IsCreate", false, "OrderPlayer", 1, "Host", 0, "IdUser", new[] { other, me }, "Order", new[] { 0, 1 },
-            "PlayerState", new[] { false, false }, "IndexLock", new int[0], "Money", 1000L, "Time", 15, "isStartGame", false));
-    }
+    GameCatte Joined() { return Joined<GameCatte>(6); }
 
     /// <summary>A round for seats 0 and 1; my cards are 9s to Ks of suit 2 and the 2 of suit 0.</summary>
     GameCatte Started()

@@ -132,3 +132,32 @@ public abstract class GameTest : IDisposable
         return Engine.FindAll<TextNotify>().Select(n => n.text.text).ToArray();
     }
 }
+
+/// <summary>A table test: me, and another player who joins or hosts.</summary>
+public abstract class TableTest : GameTest
+{
+    protected readonly string otherName = UniqueName("o");
+    protected readonly string me, other;
+
+    protected TableTest()
+    {
+        me = NewPlayer(UniqueName("m"));
+        other = NewPlayer(otherName);
+    }
+
+    /// <summary>My room of that kind, the other player joined at seat 1.</summary>
+    protected T WithOther<T>(int kind) where T : Component
+    {
+        T game = Table<T>(kind, me);
+        Push("PlayerJoinRoom", "OrderPlayerJoin", 1, "IdPlayerJoin", other);
+        Engine.Run(1);
+        return game;
+    }
+
+    /// <summary>The other player's room of that kind, between rounds, joined at seat 1.</summary>
+    protected T Joined<T>(int kind) where T : Component
+    {
+        return Table<T>(kind, me, Sfs("IsCreate", false, "OrderPlayer", 1, "Host", 0, "IdUser", new[] { other, me }, "Order", new[] { 0, 1 },
+            "PlayerState", new[] { false, false }, "IndexLock", new int[0], "Money", 1000L, "Time", 15, "isStartGame", false, "Started", false));
+    }
+}

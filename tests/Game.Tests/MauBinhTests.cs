@@ -5,20 +5,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class MauBinhTests : GameTest
+public class MauBinhTests : TableTest
 {
     static readonly int[] E1 = { 32, 33, 34, 12, 13, 46, 47, 20, 25, 30, 1, 51, 6 };
     static readonly int[] E2 = { 46, 47, 20, 25, 30, 32, 33, 34, 12, 13, 1, 51, 6 };
     static readonly int[] SixPairs = { 0, 2, 4, 6, 8, 10, 12, 14, 16, 18, 20, 22, 49 };
-    readonly string otherName = UniqueName("o");
-    readonly string me, other;
-
-    public MauBinhTests()
-    {
-        me = NewPlayer(UniqueName("m"));
-        other = NewPlayer(otherName);
-    }
-
     GameMauBinh Created() { return Table<GameMauBinh>(3, me); }
 
     /// <summary>A room the other player made, joined at seat 1.</summary>

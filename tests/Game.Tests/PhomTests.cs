@@ -5,32 +5,14 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class PhomTests : GameTest
+public class PhomTests : TableTest
 {
     // Aces 0, 1, 2; the run 5-6-7 of suit 0 (16, 20, 24); J, Q, K, K (40, 45, 50, 51).
     static readonly int[] MyCards = { 50, 0, 16, 45, 1, 20, 40, 2, 24, 51 };
-    readonly string otherName = UniqueName("o");
-    readonly string me, other;
 
-    public PhomTests()
-    {
-        me = NewPlayer(UniqueName("m"));
-        other = NewPlayer(otherName);
-    }
+    GamePhom Created() { return WithOther<GamePhom>(2); }
 
-    GamePhom Created()
-    {
-        GamePhom game = Table<GamePhom>(2, me);
-        Push("PlayerJoinRoom", "OrderPlayerJoin", 1, "IdPlayerJoin", other);
-        Engine.Run(1);
-        return game;
-    }
-
-    GamePhom Joined()
-    {
-        return Table<GamePhom>(2, me, Sfs("IsCreate", false, "OrderPlayer", 1, "Host", 0, "IdUser", new[] { other, me }, "Order", new[] { 0, 1 },
-            "PlayerState", new[] { false, false }, "IndexLock", new int[0], "Money", 1000L, "Time", 15, "isStartGame", false));
-    }
+    GamePhom Joined() { return Joined<GamePhom>(2); }
 
     /// <summary>A round of seats 0 and 1, dealt; I play first.</summary>
     GamePhom Started()

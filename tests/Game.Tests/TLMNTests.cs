@@ -5,25 +5,11 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-public class TLMNTests : GameTest
+public class TLMNTests : TableTest
 {
-    readonly string otherName = UniqueName("o");
-    readonly string me, other;
-
-    public TLMNTests()
-    {
-        me = NewPlayer(UniqueName("m"));
-        other = NewPlayer(otherName);
-    }
-
     GameTLMN Created() { return Table<GameTLMN>(1, me); }
 
-    /// <summary>The other player's room, joined at seat 1 (slot 0); the host sits at slot 3.</summary>
-    GameTLMN Joined()
-    {
-        return Table<GameTLMN>(1, me, Sfs("IsCreate", false, "OrderPlayer", 1, "Host", 0, "IdUser", new[] { other, me },
-            "Order", new[] { 0, 1 }, "Money", 1000L, "Time", 15, "IndexLock", new int[0], "Started", false));
-    }
+    GameTLMN Joined() { return Joined<GameTLMN>(1); }
 
     /// <summary>The host with the other player at seat 1, dealt the cards, and first to play.</summary>
     GameTLMN Dealt(params int[] ids)

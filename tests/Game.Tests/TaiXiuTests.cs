@@ -3,16 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class TaiXiuTests : GameTest
+public class TaiXiuTests : TableTest
 {
-    readonly string otherName = UniqueName("o");
-    readonly string me;
-
-    public TaiXiuTests()
-    {
-        me = NewPlayer(UniqueName("m"));
-    }
-
     GameTaiXiuManager Table() { return Table<GameTaiXiuManager>(7, me); }
 
     static long[] Sums(long third) { return Enumerable.Range(0, 16).Select(i => i == 2 ? third : 0L).ToArray(); }

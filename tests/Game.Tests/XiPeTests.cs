@@ -5,24 +5,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class XiPeTests : GameTest
+public class XiPeTests : TableTest
 {
-    readonly string otherName = UniqueName("o");
-    readonly string me, other;
-
-    public XiPeTests()
-    {
-        me = NewPlayer(UniqueName("m"));
-        other = NewPlayer(otherName);
-    }
-
-    GameXiPe Created()
-    {
-        GameXiPe game = Table<GameXiPe>(5, me);
-        Push("PlayerJoinRoom", "OrderPlayerJoin", 1, "IdPlayerJoin", other);
-        Engine.Run(1);
-        return game;
-    }
+    GameXiPe Created() { return WithOther<GameXiPe>(5); }
 
     /// <summary>A round of seats 0 and 1: my first cards are 29 and 51.</summary>
     GameXiPe Started()
