@@ -5,7 +5,7 @@
 # PlayerPrefs in playerprefs.json.
 set -e
 cd "$(dirname "$0")"
-dotnet build Game.sln -v q -nologo >/dev/null
+dotnet build Game.sln -v q -nologo
 out=$(mktemp)
 dotnet stubs/WebApi/bin/Debug/net10.0/WebApi.dll 0 "${WEBAPI_DATA:-$PWD/webapi.json}" >"$out" &
 api=$!
