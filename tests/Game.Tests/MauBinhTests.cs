@@ -153,13 +153,14 @@ public class MauBinhTests : TableTest
         Assert.Equal(new[] { "SixPairs", "SixPairs", "SixPairs" }, Limbs());
     }
 
-    [Fact]
-    public void AutoArrangeGivesAValidSplitOfTheSameCards()
+    [Theory]
+    [InlineData(4, 7, 40, 2, 47, 50, 8, 1, 16, 23, 15, 29, 34)]
+    [InlineData(0, 8, 16, 24, 32, 40, 48, 4, 20, 36, 1, 13, 26)]
+    public void AutoArrangeGivesAValidSplitOfTheSameCards(params int[] cards)
     {
-        Dealt(new[] { 4, 7, 40, 2, 47, 50, 8, 1, 16, 23, 15, 29, 34 });
-        GameMauBinh game = Find<GameMauBinh>();
+        GameMauBinh game = Dealt(cards);
         game.ClickBtnAI();
-        Assert.Equal(new[] { 4, 7, 40, 2, 47, 50, 8, 1, 16, 23, 15, 29, 34 }.OrderBy(i => i), Ids().OrderBy(i => i));
+        Assert.Equal(cards.OrderBy(i => i), Ids().OrderBy(i => i));
         Assert.False(RulesMauBinh.CheckErr(GameMauBinh.arrCard));
     }
 
