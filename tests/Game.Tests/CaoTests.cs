@@ -182,10 +182,8 @@ public class CaoTests : TableTest
         Assert.Equal(20, GameConfig.RoomTime);
         Assert.False(game.objPlayers[0].objReady.activeSelf);
 
-        Push("SendMoneyToUser", "UserName", otherName, "Money", 1000L);
-        Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text == otherName + " đã tặng bạn 1.000");
-        Push("QuaviNixUserOnline", "UserName", new[] { "u" });
-        Assert.Equal(new[] { "u" }, game.prefabInviteJoinRoom.listUserOnline);
+        MoneyReceived();
+        Invites(game.prefabInviteJoinRoom);
     }
 }
 

@@ -178,10 +178,8 @@ public class CatteTests : TableTest
         Assert.Equal("Chủ phòng thay đổi tiền cược 3.000!", Alert(game));
         Assert.True(game.objLocks[3].activeSelf);
         Assert.Equal("3.000", game.txtMoneyRoom.text);
-        Push("SendMoneyToUser", "UserName", otherName, "Money", 2000L);
-        Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text == otherName + " đã tặng bạn 2.000");
-        Push("QuaviNixUserOnline", "UserName", new[] { "v" });
-        Assert.Equal(new[] { "v" }, game.prefabInviteJoinRoom.listUserOnline);
+        MoneyReceived();
+        Invites(game.prefabInviteJoinRoom);
     }
 }
 

@@ -160,4 +160,18 @@ public abstract class TableTest : GameTest
         return Table<T>(kind, me, Sfs("IsCreate", false, "OrderPlayer", 1, "Host", 0, "IdUser", new[] { other, me }, "Order", new[] { 0, 1 },
             "PlayerState", new[] { false, false }, "IndexLock", new int[0], "Money", 1000L, "Time", 15, "isStartGame", false, "Started", false));
     }
+
+    /// <summary>Money another player sends shows its popup.</summary>
+    protected void MoneyReceived()
+    {
+        Push("SendMoneyToUser", "OrderPlayer", "me", "UserName", otherName, "Money", 25000L);
+        Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text == otherName + " đã tặng bạn 25.000");
+    }
+
+    /// <summary>The players online fill the invite list.</summary>
+    protected static void Invites(InviteJoinRoomControl invite)
+    {
+        Push("QuaviNixUserOnline", "UserName", new[] { "a", "b" });
+        Assert.Equal(new[] { "a", "b" }, invite.listUserOnline);
+    }
 }

@@ -248,8 +248,7 @@ public class MauBinhTests : TableTest
         game.ClickBtn_RemoveFriend();
         Assert.DoesNotContain(other, Api.Friends[me]);
 
-        Push("QuaviNixUserOnline", "UserName", new[] { "a", "b" });
-        Assert.Equal(new[] { "a", "b" }, game.prefabInviteJoinRoom.listUserOnline);
+        Invites(game.prefabInviteJoinRoom);
 
         Push("MauBinhKick", "IndexKick", 0);
         Assert.True(GameConfig.isBeKick);
@@ -283,8 +282,7 @@ public class MauBinhTests : TableTest
     public void MoneyFromAnotherPlayerShowsItsPopup()
     {
         Created();
-        Push("SendMoneyToUser", "OrderPlayer", "me", "UserName", otherName, "Money", 25000L);
-        Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text == otherName + " đã tặng bạn 25.000");
+        MoneyReceived();
     }
 
     [Fact]

@@ -255,10 +255,8 @@ public class PhomTests : TableTest
         Assert.Equal("Chủ phòng thay đổi tiền cược 4.000!", Alert(game));
         Assert.True(game.objLocks[1].activeSelf);
         Assert.Equal("4.000", game.txtMoneyRoom.text);
-        Push("SendMoneyToUser", "UserName", otherName, "Money", 5000L);
-        Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text == otherName + " đã tặng bạn 5.000");
-        Push("QuaviNixUserOnline", "UserName", new[] { "w" });
-        Assert.Equal(new[] { "w" }, game.prefabInviteJoinRoom.listUserOnline);
+        MoneyReceived();
+        Invites(game.prefabInviteJoinRoom);
     }
 }
 

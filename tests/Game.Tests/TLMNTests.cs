@@ -256,9 +256,7 @@ public class TLMNTests : TableTest
         Assert.NotNull(Sent("BPlayerBuzz"));
         Push("BPlayerBuzz");
         Assert.True(game.effectBuzz.activeSelf);
-        Push("SendMoneyToUser", "UserName", otherName, "Money", 3000L);
-        Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text == otherName + " đã tặng bạn 3.000");
-        Push("QuaviNixUserOnline", "UserName", new[] { "x" });
-        Assert.Equal(new[] { "x" }, game.prefabInviteJoinRoom.listUserOnline);
+        MoneyReceived();
+        Invites(game.prefabInviteJoinRoom);
     }
 }

@@ -101,7 +101,6 @@ public class TaiXiuTests : TableTest
         Assert.True(game.objWinLose.activeSelf);
         Assert.Equal("+2.000", game.txtWinMoney.text);
         Assert.Equal("-500", game.txtLoseMoney.text);
-        Push("SendMoneyToUser", "UserName", otherName, "Money", 8000L);
-        Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text == otherName + " đã tặng bạn 8.000");
+        MoneyReceived();
     }
 }

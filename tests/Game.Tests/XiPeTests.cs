@@ -185,10 +185,8 @@ public class XiPeTests : TableTest
         Assert.Equal("6.000", game.txtMoneyRoom.text);
         Assert.True(game.listPlayer[3].IsLock);
         Assert.Equal(20, GameConfig.RoomTime);
-        Push("SendMoneyToUser", "UserName", otherName, "Money", 7000L);
-        Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text == otherName + " đã tặng bạn 7.000");
-        Push("QuaviNixUserOnline", "UserName", new[] { "z" });
-        Assert.Equal(new[] { "z" }, game.prefabInviteJoinRoom.listUserOnline);
+        MoneyReceived();
+        Invites(game.prefabInviteJoinRoom);
     }
 }
 
