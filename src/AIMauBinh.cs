@@ -21,10 +21,7 @@ public class AIMauBinh  {
 
 		CardMauBinh[] _cardEnd=ConnectCard(_arrLimb,_arrRedundantLimb);
 
-		// Two rows can take turns as the first row without either order passing, so the passes
-		// are bounded and the last split is kept.
-		int pass=0;
-		while(RulesMauBinh.CheckErr(_cardEnd) && pass++ < 4)
+		while(RulesMauBinh.CheckErr(_cardEnd))
 		{
 			_arrLimb=GetLimbs(_arrRedundantLimb);
 			_arrRedundantLimb=GetMaxLimbCards(SubCardInList(_cards,_arrLimb));
@@ -501,8 +498,7 @@ public class AIMauBinh  {
 
 	/// <summary>
 	/// Cuts repeated ranks out of the first run that SearchStraight finds. When dropping both
-	/// duplicates still leaves five or more cards on one side, it searches that shorter run again,
-	/// and drops only one of them when no run is left.
+	/// duplicates still leaves five or more cards on one side, it searches that shorter run again.
 	/// Rank 0 is handled apart because it can sit at either end.
 	/// </summary>
 	static CardMauBinh[] GetTypeStraight(CardMauBinh[] _cards)
@@ -523,12 +519,11 @@ public class AIMauBinh  {
 						{
 							if(13-_lstStraight[_lstStraight.Count-1].NumberCard>=5)
 							{
-								CardMauBinh _dropped=_lstStraight[i];
 								_lstStraight.RemoveAt(i+1);
 								_lstStraight.RemoveAt(i);
 								CardMauBinh[] _stempOpneA=ConvertArrCard(_lstStraight);
 								_lstStraight=new List<CardMauBinh>();
-								_lstStraight =FirstStraight(_stempOpneA,_dropped);
+								_lstStraight =ConvertArrCard(SearchStraight(_stempOpneA)[0]);
 								// Steps back so the loop checks the same index again after items
 								// are removed.
 								i--;
@@ -551,12 +546,11 @@ public class AIMauBinh  {
 							{
 								if(_lstStraight[0].NumberCard>=5)
 								{
-									CardMauBinh _dropped=_lstStraight[i];
 									_lstStraight.RemoveAt(i+1);
 									_lstStraight.RemoveAt(i);
 									CardMauBinh[] _stempOpneA=ConvertArrCard(_lstStraight);
 									_lstStraight=new List<CardMauBinh>();
-									_lstStraight =FirstStraight(_stempOpneA,_dropped);
+									_lstStraight =ConvertArrCard(SearchStraight(_stempOpneA)[0]);
 									i--;
 								}
 								else
@@ -574,12 +568,15 @@ public class AIMauBinh  {
 						if(_lstStraight[i].NumberCard-_lstStraight[_lstStraight.Count-1].NumberCard>=5||
 							_lstStraight[0].NumberCard-_lstStraight[i].NumberCard>=5)
 						{
-							CardMauBinh _dropped=_lstStraight[i];
 							_lstStraight.RemoveAt(i+1);
 							_lstStraight.RemoveAt(i);
 							CardMauBinh[] _stemp=ConvertArrCard(_lstStraight);
 							_lstStraight=new List<CardMauBinh>();
-							_lstStraight =FirstStraight(_stemp,_dropped);
+							// Searches copies: the run may hold its rank 0 cards last, and sorting the cards
+							// themselves would move ids between the cards the run is made of. The new run
+							// is checked from its start.
+							_lstStraight =ConvertArrCard(SearchStraight(ConvertCard(_stemp))[0]);
+							i=-1;
 						}
 						else
 						{
@@ -644,7 +641,7 @@ public class AIMauBinh  {
 			{
 				// Last card is rank 1 and the first card is rank 0: appends up to four leading
 				// rank 0 cards after the run so it wraps around.
-				if(_cards[i].NumberCard ==1)
+				if(_cards[i].NumberCard ==1&&_cards[0].NumberCard==0)
 				{
 					if(_cards[0].NumberCard==0)
 					{
@@ -672,9 +669,9 @@ public class AIMauBinh  {
 							 
 					}
 				}
-				else if(_cards[_suanse].NumberCard-_cards[i].NumberCard>=4)
+				else if(_cards[_suanse].NumberCard-_cards[i].NumberCard>=4||_cards[_suanse].NumberCard==0&&_cards[i].NumberCard!=0&&_cards[i].NumberCard<10)
 				{
-					CardMauBinh[] _temp=new CardMauBinh[i-_suanse];
+					CardMauBinh[] _temp=new CardMauBinh[i-_suanse+1];
 					for(int j=0;j<_temp.Length;j++)
 					{
 						_temp[j]=_cards[j+_suanse];
@@ -694,18 +691,8 @@ public class AIMauBinh  {
 	}
 	
 	/// <summary>
-	/// The first run SearchStraight finds, or, when the cards hold none, the cards with the dropped
-	/// one put back in order.
-	/// </summary>
-	static List<CardMauBinh> FirstStraight(CardMauBinh[] _cards,CardMauBinh _dropped)
-	{
-		List<CardMauBinh[]> _lstStraight=SearchStraight(_cards);
-		return _lstStraight!=null ? ConvertArrCard(_lstStraight[0]) : ConvertArrCard(ArrangeCard(ConnectCard(_cards,_dropped)));
-	}
-
-	/// <summary>
-	/// Builds the first triple plus the two last-sorted cards of the other ranks. Every card
-	/// sharing the triple's rank is left out of the kickers.
+	/// Builds the first triple plus the two last-sorted cards of the other ranks, or as many as
+	/// there are when fewer are left. Every card sharing the triple's rank is left out of the kickers.
 	/// </summary>
 	static CardMauBinh[] GetTypeThreeKind(CardMauBinh[] _cards)
 	{
@@ -714,13 +701,15 @@ public class AIMauBinh  {
 		if(_lstThreeKind.Count!=0)
 		{
 			List<CardMauBinh> _listRest=RestCard(_cards,ConvertArrCard( _lstThreeKind[0]));
-			CardMauBinh[] _arrTemp=new CardMauBinh[5];
+			CardMauBinh[] _arrTemp=new CardMauBinh[System.Math.Min(5,3+_listRest.Count)];
 
 			_arrTemp[0]=_lstThreeKind[0][0];
 			_arrTemp[1]=_lstThreeKind[0][1];
 			_arrTemp[2]=_lstThreeKind[0][2];
-			_arrTemp[3]=_listRest[_listRest.Count-1];
-			_arrTemp[4]=_listRest[_listRest.Count-2];
+			for(int i=3;i<_arrTemp.Length;i++)
+			{
+				_arrTemp[i]=_listRest[_listRest.Count+2-i];
+			}
 			return Arrange(_cards,_arrTemp);
 		}
 		return null;

@@ -48,6 +48,18 @@ namespace GameStart
             return component;
         }
 
+        /// <summary>Objects the scene holds hidden until the code shows them.</summary>
+        static void Hide(params GameObject[] objects)
+        {
+            foreach (GameObject go in objects) go.SetActive(false);
+        }
+
+        /// <summary>Puts the objects under the parent, as the scene nests them.</summary>
+        static void Under(GameObject parent, params GameObject[] objects)
+        {
+            foreach (GameObject go in objects) go.transform.SetParent(parent.transform, false);
+        }
+
         /// <summary>A prefab: out of the scene, so only its clones run.</summary>
         static T Prefab<T>(string name) where T : Component
         {
@@ -161,13 +173,19 @@ namespace GameStart
                 player.objShowMoney = game.objNotify;
                 player.objChatText = chatText.gameObject;
                 player.objBoxInvitePlayer = game.prefabInviteJoinRoom.gameObject;
+                // The empty seat's picture and lock stand beside the seat, which is hidden when empty.
+                Under(canvas, player.objNonActive);
+                Under(player.objNonActive, player.imgNonPlayer.gameObject, player.imgLock.gameObject);
+                Hide(player.imgLock.gameObject, player.imgHost.gameObject, player.imgResult.gameObject, player.imgChat.gameObject,
+                    player.imgChatSimple.gameObject, player.objPlayGame, player.objCards, player.ShowLimbsCard);
                 Lists(player, 13);
                 Show(player);
             }
             Lists(game, 5);
             foreach (string limb in new[] { "imgLimbs1", "imgLimbs2", "imgLimbs3" }) Show(Make<Image>(limb, canvas));
-            Show(Make<SettingControler>("Setting", canvas));
+            Hide(Show(Make<SettingControler>("Setting", canvas)).objStetting);
             Show(Make<BoxExitController>("BoxExit", canvas)).objBoxExit = game.objBoxExit;
+            game.objBoxExit.transform.localScale = game.objBoxBinhLung.transform.localScale = Vector3.zero;
             Show(game);
             canvas.SetActive(true);
         }

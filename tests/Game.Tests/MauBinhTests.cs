@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using Sfs2X;
 using Sfs2X.Entities.Data;
 using UnityEngine;
@@ -53,8 +54,21 @@ public class MauBinhTests : TableTest
         Assert.Equal(otherName, game.objPlayers[3].txtNamePlayer.text);
         Assert.True(game.objPlayers[3].imgHost.gameObject.activeSelf);
         Assert.False(game.objPlayers[0].IsHost);
-        Assert.True(game.objPlayers[2].imgLock.gameObject.activeSelf);
+        Assert.True(game.objPlayers[2].imgLock.gameObject.activeInHierarchy);
         Assert.True(game.txtChiAt.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheTableOpensShowingOnlyWhatTheCodeShows()
+    {
+        GameMauBinh game = WithOther<GameMauBinh>(3);
+        Assert.False(game.objPlayers[1].imgHost.gameObject.activeInHierarchy);
+        Assert.False(game.objPlayers[0].imgLock.gameObject.activeInHierarchy);
+        Assert.True(game.objPlayers[2].imgNonPlayer.gameObject.activeInHierarchy);
+        Assert.False(game.objPlayers[2].imgLock.gameObject.activeInHierarchy);
+        Assert.Equal(Vector3.zero, game.objBoxBinhLung.transform.localScale);
+        Assert.Equal(Vector3.zero, game.objBoxExit.transform.localScale);
+        Assert.False(Find<SettingControler>().objStetting.activeInHierarchy);
     }
 
     [Fact]
@@ -156,12 +170,39 @@ public class MauBinhTests : TableTest
     [Theory]
     [InlineData(4, 7, 40, 2, 47, 50, 8, 1, 16, 23, 15, 29, 34)]
     [InlineData(0, 8, 16, 24, 32, 40, 48, 4, 20, 36, 1, 13, 26)]
+    [InlineData(8, 36, 43, 24, 48, 26, 15, 0, 2, 9, 41, 19, 22)]
+    [InlineData(46, 0, 5, 51, 4, 47, 7, 44, 3, 49, 45, 10, 2)]
     public void AutoArrangeGivesAValidSplitOfTheSameCards(params int[] cards)
     {
         GameMauBinh game = Dealt(cards);
         game.ClickBtnAI();
+        AValidSplitOf(cards);
+    }
+
+    [Fact]
+    public void AutoArrangeGivesAValidSplitOfAnyHand()
+    {
+        GameMauBinh game = Dealt(E1);
+        var random = new System.Random(13);
+        Task arrange = Task.Run(() =>
+        {
+            for (int n = 0; n < 3000; n++)
+            {
+                int[] cards = Enumerable.Range(0, 52).OrderBy(i => random.Next()).Take(13).ToArray();
+                for (int i = 0; i < 13; i++) GameMauBinh.arrCard[i].IdCard = cards[i];
+                game.ClickBtnAI();
+                AValidSplitOf(cards);
+            }
+        });
+        Assert.True(arrange.Wait(120000), "auto-arrange did not end");
+    }
+
+    /// <summary>The table holds a split that is not fouled, of the same cards, each showing its face.</summary>
+    static void AValidSplitOf(int[] cards)
+    {
         Assert.Equal(cards.OrderBy(i => i), Ids().OrderBy(i => i));
-        Assert.False(RulesMauBinh.CheckErr(GameMauBinh.arrCard));
+        Assert.False(RulesMauBinh.CheckErr(GameMauBinh.arrCard), string.Join(",", cards));
+        Assert.All(GameMauBinh.arrCard, c => Assert.Equal(GameMauBinh.arrImage[c.IdCard + 1], c.GetComponentInChildren<Image>().sprite));
     }
 
     [Fact]

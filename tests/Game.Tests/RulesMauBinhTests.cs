@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Threading.Tasks;
 using Xunit;
 using static RulesMauBinh;
 
@@ -55,14 +54,5 @@ public class RulesMauBinhTests
         Assert.Equal(-1, CompairPlayerCard(Cards(E1), Cards(E3)));
         Assert.Equal(6, CompairPlayerCard(Cards(0, 2, 4, 6, 8, 10, 12, 14, 16, 18, 20, 22, 49), Cards(E1)));
         Assert.Equal(0, CompairPlayerCard(Cards(E2), Cards(E2)));
-    }
-
-    [Fact]
-    public void AutoArrangeEndsWhenTwoRowsTakeTurnsAsTheFirst()
-    {
-        int[] ids = { 0, 5, 31, 9, 29, 14, 46, 16, 28, 47, 25, 30, 22 };
-        Task<CardMauBinh[]> arrange = Task.Run(() => AIMauBinh.ComputerPlayerGame(Cards(ids)));
-        Assert.True(arrange.Wait(5000), "auto-arrange did not end");
-        Assert.Equal(ids.OrderBy(i => i), arrange.Result.Select(c => c.IdCard).OrderBy(i => i));
     }
 }
