@@ -90,10 +90,12 @@ public class GameTLMN : GameManager
             SetSeats();
             string[] idUsers = room.GetUtfStringArray("IdUser");
             int[] orders = room.GetIntArray(TLMNConstants.ORDER);
+            bool[] states = room.GetBoolArray("PlayerState");
             for (int i = 0; i < orders.Length; i++)
             {
                 InitPlayer(idUsers[i], orders[i]);
                 GetInfoUser(idUsers[i]);
+                players[TLMNUtility.GetTrueOrder(orders[i])].SetReady(states[i]);
             }
             LockPosition(room.GetIntArray("IndexLock"));
             if (room.GetBool(TLMNConstants.STARTED))
@@ -102,7 +104,7 @@ public class GameTLMN : GameManager
                 players[0].SetViewerColor();
             }
         }
-        players[TLMNUtility.GetTrueOrder(hostId)].imgHost.gameObject.SetActive(true);
+        ShowHost();
         ActiveReadyObject(hostId == Order, false);
         DeactiveInGameObject();
         SoundManager.instance.PlaySingle(clipJoinRoom, 0);
@@ -161,6 +163,17 @@ public class GameTLMN : GameManager
     }
 
     /// <summary>
+    /// The crown, on the host's seat only.
+    /// </summary>
+    public void ShowHost()
+    {
+        foreach (TLMNPlayer player in players)
+        {
+            player.imgHost.gameObject.SetActive(player.Order == hostId);
+        }
+    }
+
+    /// <summary>
     /// The host's start button, or the ready or unready button of the others.
     /// </summary>
     public void ActiveReadyObject(bool isHost, bool isReady)
@@ -201,6 +214,9 @@ public class GameTLMN : GameManager
         btnReady.SetActive(false);
         btnUnready.SetActive(false);
         DeactiveReadyCheck();
+        // A viewer is dealt into the game as a player.
+        players[0].State = TLMNPlayerState.None;
+        players[0].SetPlayerColor();
         foreach (int id in data.GetIntArray(TLMNConstants.TLMN_PLAYER_DECK))
         {
             TLMNCard card = deck.Cards[id];
@@ -256,6 +272,40 @@ public class GameTLMN : GameManager
             return;
         }
         TLMNRequestManager.SendHand(hand, Order);
+    }
+
+    public void OnClickReady()
+    {
+        TLMNRequestManager.SendReady(Order);
+    }
+
+    public void OnClickUnready()
+    {
+        TLMNRequestManager.SendBoReady(Order);
+    }
+
+    public void OnClickStart()
+    {
+        TLMNRequestManager.SendStart(Order);
+    }
+
+    public void OnClickPass()
+    {
+        TLMNRequestManager.SendPass(Order);
+    }
+
+    /// <summary>
+    /// The user's own leave, which the server's reply then does not count as a kick.
+    /// </summary>
+    public void OnClickLeave()
+    {
+        IsUserLeft = true;
+        TLMNRequestManager.SendLeaveRoom(Order, GameConfig.User.IdUser);
+    }
+
+    public void OnClickBuzz()
+    {
+        TLMNRequestManager.SendBuzz();
     }
 
     /// <summary>

@@ -210,7 +210,7 @@ public class TLMNSFSResponse : SFSResponse
 			// A negative Host means the host did not change.
 			if (host >= 0) {
 				GameTLMN.hostId=host;
-				GameTLMN.instance.players [TLMNUtility.GetTrueOrder(host)].imgHost.gameObject.SetActive(true);
+				GameTLMN.instance.ShowHost ();
 				GameTLMN.instance.ActiveReadyObject (host == GameTLMN.instance.Order, false);
 			}
 			// Re-evaluated from hostId so the ready controls are right even when the host did not
@@ -240,7 +240,7 @@ public class TLMNSFSResponse : SFSResponse
 			host = 	dataObj.GetInt ("Host");
 			if (host >= 0) {
 				GameTLMN.hostId = host;
-				GameTLMN.instance.players [TLMNUtility.GetTrueOrder(host)].imgHost.gameObject.SetActive(true);
+				GameTLMN.instance.ShowHost ();
 			}
 			//!-- De active ui and active button sit
 			GameTLMN.instance.players [truePlayerLeave].State = Assets.Scripts.MultiGame.GameTLMN.TLMNPlayerState.None;

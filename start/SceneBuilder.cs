@@ -48,16 +48,18 @@ namespace GameStart
             return component;
         }
 
-        /// <summary>Objects the scene holds hidden until the code shows them.</summary>
-        static void Hide(params GameObject[] objects)
+        static GameObject Of(Object part) { return part as GameObject ?? ((Component)part).gameObject; }
+
+        /// <summary>Objects or components the scene holds hidden until the code shows them.</summary>
+        static void Hide(params Object[] parts)
         {
-            foreach (GameObject go in objects) go.SetActive(false);
+            foreach (Object part in parts) Of(part).SetActive(false);
         }
 
-        /// <summary>Puts the objects under the parent, as the scene nests them.</summary>
-        static void Under(GameObject parent, params GameObject[] objects)
+        /// <summary>Puts the objects or components under the parent, as the scene nests them.</summary>
+        static void Under(Object parent, params Object[] parts)
         {
-            foreach (GameObject go in objects) go.transform.SetParent(parent.transform, false);
+            foreach (Object part in parts) Of(part).transform.SetParent(Of(parent).transform, false);
         }
 
         /// <summary>A prefab: out of the scene, so only its clones run.</summary>
@@ -175,9 +177,8 @@ namespace GameStart
                 player.objBoxInvitePlayer = game.prefabInviteJoinRoom.gameObject;
                 // The empty seat's picture and lock stand beside the seat, which is hidden when empty.
                 Under(canvas, player.objNonActive);
-                Under(player.objNonActive, player.imgNonPlayer.gameObject, player.imgLock.gameObject);
-                Hide(player.imgLock.gameObject, player.imgHost.gameObject, player.imgResult.gameObject, player.imgChat.gameObject,
-                    player.imgChatSimple.gameObject, player.objPlayGame, player.objCards, player.ShowLimbsCard);
+                Under(player.objNonActive, player.imgNonPlayer, player.imgLock);
+                Hide(player.imgLock, player.imgHost, player.imgResult, player.imgChat, player.imgChatSimple, player.objPlayGame, player.objCards, player.ShowLimbsCard);
                 Lists(player, 13);
                 Show(player);
             }
@@ -213,12 +214,17 @@ namespace GameStart
             foreach (TLMNPlayer player in game.players)
             {
                 player.rect = (RectTransform)player.transform;
+                Under(player.ui, player.txtName, player.txtMoney, player.imgAvatar);
+                Under(player.moneyPopup, player.txtResultMoney);
+                Hide(player.imgReady, player.imgPass, player.imgHost, player.imgResult, player.imgTimeCircle, player.imgTimeBar, player.moneyPopup,
+                    player.chatEmotion, player.chatSimpleText, player.chatText, player.flyingMoney);
                 Lists(player, 7);
                 Show(player);
             }
             game.imgNotice = Make<Image>("imgNotice", canvas);
             Make<Text>("txtSuperWin", game.imgNotice.gameObject);
             game.txtNotice = Make<Text>("txtNotice", canvas);
+            Hide(game.effectBuzz, game.shadowCard);
             Lists(game, 4);
             Show(game);
             canvas.SetActive(true);

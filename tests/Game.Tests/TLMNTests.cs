@@ -11,6 +11,13 @@ public class TLMNTests : TableTest
 
     GameTLMN Joined() { return Joined<GameTLMN>(1); }
 
+    /// <summary>A room joined at seat 1, the other player at seat 0, with that host, round and ready states.</summary>
+    GameTLMN Joined(int host, bool started, params bool[] ready)
+    {
+        return Table<GameTLMN>(1, me, Sfs("IsCreate", false, "OrderPlayer", 1, "Host", host, "IdUser", new[] { other, me }, "Order", new[] { 0, 1 },
+            "PlayerState", ready, "IndexLock", new int[0], "Money", 1000L, "Time", 15, "Started", started));
+    }
+
     /// <summary>The host with the other player at seat 1, dealt the cards, and first to play.</summary>
     GameTLMN Dealt(params int[] ids)
     {
@@ -44,17 +51,39 @@ public class TLMNTests : TableTest
     }
 
     [Fact]
+    public void TheTableOpensShowingOnlyWhatTheCodeShows()
+    {
+        GameTLMN game = Joined(1, false, true, false);
+        Assert.True(game.players[3].imgReady.gameObject.activeSelf);
+        Assert.False(game.players[0].imgReady.gameObject.activeSelf);
+        Assert.Equal(new[] { true, false, false, false }, game.players.Select(p => p.imgHost.gameObject.activeSelf));
+        Assert.All(game.players, p => Assert.DoesNotContain(true, new Component[] { p.imgPass, p.imgResult, p.imgTimeCircle, p.imgTimeBar, p.moneyPopup.transform,
+            p.chatEmotion, p.chatSimpleText, p.chatText, p.flyingMoney }.Select(c => c.gameObject.activeSelf)));
+        Assert.False(game.effectBuzz.activeSelf);
+        Assert.False(game.shadowCard.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AViewerDealtIntoTheNextGamePlays()
+    {
+        GameTLMN game = Joined(0, true, false, false);
+        Assert.Equal(Color.gray, game.players[0].imgAvatar.color);
+        Push("TLMNDeal", "TLMNPlayerDeck", new[] { 0, 5 });
+        Assert.Equal(Color.white, game.players[0].imgAvatar.color);
+    }
+
+    [Fact]
     public void ReadyAndUnreadyShowTheMark()
     {
         GameTLMN game = Joined();
         Assert.True(game.btnReady.activeSelf);
-        TLMNRequestManager.SendReady(game.Order);
+        game.OnClickReady();
         Assert.Equal(1, Sent("TLMNReady").GetInt("Order"));
         Push("TLMNReady", "EnoughMoney", true, "Order", 1);
         Assert.True(game.players[0].imgReady.gameObject.activeSelf);
         Assert.True(game.btnUnready.activeSelf);
 
-        TLMNRequestManager.SendBoReady(game.Order);
+        game.OnClickUnready();
         Assert.Equal(1, Sent("TLMNBoReady").GetInt("Order"));
         Push("TLMNBoReady", "Order", 1);
         Assert.False(game.players[0].imgReady.gameObject.activeSelf);
@@ -68,7 +97,7 @@ public class TLMNTests : TableTest
     {
         GameTLMN game = Created();
         Assert.True(game.btnStart.activeSelf);
-        TLMNRequestManager.SendStart(game.Order);
+        game.OnClickStart();
         Assert.Equal(0, Sent("TLMNStart").GetInt("Order"));
         Push("TLMNCantDeal", "EnoughMoney", true);
         Assert.Equal("Đối thủ chưa sẵn sàng.", Notice(game));
@@ -156,7 +185,7 @@ public class TLMNTests : TableTest
     public void PassingIsSentAndMarked()
     {
         GameTLMN game = Dealt(0, 5, 20, 51);
-        TLMNRequestManager.SendPass(game.Order);
+        game.OnClickPass();
         Assert.Equal(0, Sent("TLMNPass").GetInt("OrderPlayer"));
         Push("TLMNPass", "OrderPlayer", 1);
         Assert.True(game.players[1].imgPass.gameObject.activeSelf);
@@ -195,6 +224,7 @@ public class TLMNTests : TableTest
         Assert.Equal("970", game.players[1].txtResultMoney.text);
         Api.Requests.Clear();
         Engine.Run(2.5f);
+        Assert.False(game.players[1].txtResultMoney.gameObject.activeInHierarchy);
         Assert.Contains("GET quavinix/user/" + me, Api.Requests);
         Engine.Run(3);
         Assert.Empty(game.players[0].Cards);
@@ -214,14 +244,24 @@ public class TLMNTests : TableTest
     {
         GameTLMN game = Joined();
         Push("TLMNLeaveRoomIdle", "OrderPlayer", 0, "Host", 1);
-        Assert.False(game.players[3].ui.gameObject.activeSelf);
+        Assert.False(game.players[3].txtName.gameObject.activeInHierarchy);
         Assert.True(game.btnNoPlayer[3].activeSelf);
-        Assert.True(game.players[0].imgHost.gameObject.activeSelf);
+        Assert.Equal(new[] { true, false, false, false }, game.players.Select(p => p.imgHost.gameObject.activeSelf));
         Assert.True(game.btnStart.activeSelf);
 
-        TLMNRequestManager.SendLeaveRoom(game.Order, me);
+        game.OnClickLeave();
         Assert.Equal(me, Sent("TLMNLeaveRoom").GetUtfString("IdUser"));
+        Assert.Equal(1, Sent("TLMNLeaveRoom").GetInt("OrderPlayer"));
         Push("TLMNLeaveRoomIdle", "OrderPlayer", 1, "Host", -1);
+        Until(() => Engine.CurrentScene == "ConnectRoom");
+        Assert.False(GameConfig.isBeKick);
+    }
+
+    [Fact]
+    public void APlayerTheServerRemovesIsKicked()
+    {
+        Joined();
+        Push("TLMNLeaveRoomIdle", "OrderPlayer", 1, "Host", 0);
         Until(() => Engine.CurrentScene == "ConnectRoom");
         Assert.True(GameConfig.isBeKick);
     }
@@ -252,7 +292,7 @@ public class TLMNTests : TableTest
         Engine.Run(2.5f);
         Assert.False(game.players[3].chatText.gameObject.activeSelf);
 
-        TLMNRequestManager.SendBuzz();
+        game.OnClickBuzz();
         Assert.NotNull(Sent("BPlayerBuzz"));
         Push("BPlayerBuzz");
         Assert.True(game.effectBuzz.activeSelf);
