@@ -110,8 +110,20 @@ public class GamePhom : GameManager
         PhomPlayer player = objPlayers[(order - myOrder + 4) % 4];
         player.SetPlayer(idUser, order);
         player.objUI.SetActive(true);
-        player.SetUserInfo();
+        QuaviNixControlLibs.getInstance().GetUserInformation(idUser, GetInforUserCallback, this);
         playerInRooms.Add(player);
+    }
+
+    /// <summary>
+    /// The requests of all seats share one callback, so the reply finds its seat by its id.
+    /// </summary>
+    void GetInforUserCallback(bool success, JSON json)
+    {
+        PhomPlayer player = playerInRooms.Find(p => p.IdUser == json.ToString("externalid"));
+        if (player != null)
+        {
+            player.SetInforUserCallback(success, json);
+        }
     }
 
     public void PlayerLeaveRoom(int order)
@@ -256,6 +268,7 @@ public class GamePhom : GameManager
     public void TakeCard(int order, int idCard)
     {
         GetPlayerInRoomBy(order).Take(Deck.Cards[idCard]);
+        btnTake.SetActive(false);
         btnHit.SetActive(order == myOrder);
     }
 
@@ -278,6 +291,7 @@ public class GamePhom : GameManager
         if (eater == Me())
         {
             Me().Catch(card, Me().CardInHands.Cards.FindAll(c => c.id != card.id && System.Array.IndexOf(idCards, c.id) >= 0));
+            btnTake.SetActive(false);
             btnHit.SetActive(true);
         }
         else
@@ -286,6 +300,91 @@ public class GamePhom : GameManager
         }
         eater.ShowAlertMoney(moneyAdd, true);
         victim.ShowAlertMoney(moneySub, false);
+    }
+
+    List<PhomCard> RaisedCards()
+    {
+        return Me().CardInHands.Cards.FindAll(c => c.ready);
+    }
+
+    static int[] Ids(List<PhomCard> cards)
+    {
+        return cards.ConvertAll(c => c.id).ToArray();
+    }
+
+    public void OnClickReady()
+    {
+        PhomRequest.SendReady(myOrder);
+    }
+
+    public void OnClickStart()
+    {
+        PhomRequest.SendStartGame();
+    }
+
+    public void OnClickTake()
+    {
+        PhomRequest.SendTakeCard(myOrder);
+    }
+
+    /// <summary>
+    /// Eats the card the previous seat played last, into the meld of my cards it completes.
+    /// </summary>
+    public void OnClickCatch()
+    {
+        List<PhomCard> hits = GetPlayerInRoomBy(OrderPlayerPrev).CardHits.Cards;
+        PhomHand hand = hits.Count > 0 ? Me().CanCatch(hits[hits.Count - 1]) : null;
+        if (hand != null)
+        {
+            PhomRequest.SendCatchCard(Ids(hand.Cards), myOrder);
+        }
+    }
+
+    /// <summary>
+    /// Plays the one raised card.
+    /// </summary>
+    public void OnClickHit()
+    {
+        List<PhomCard> cards = RaisedCards();
+        if (cards.Count == 1 && Me().CanHit(cards[0].id))
+        {
+            PhomRequest.SendHitCard(myOrder, cards[0].id);
+        }
+    }
+
+    /// <summary>
+    /// Registers the raised cards as a meld.
+    /// </summary>
+    public void OnClickCreatePhom()
+    {
+        PhomHand hand = new PhomHand(RaisedCards());
+        if (Me().CanCreatePhom(hand))
+        {
+            PhomRequest.SendCreatePhom(Ids(hand.Cards), myOrder);
+        }
+    }
+
+    public void OnClickShowPhom()
+    {
+        PhomRequest.SendShowPhom(myOrder);
+    }
+
+    public void OnClickSendCard()
+    {
+        if (Me().CanSendCard())
+        {
+            PhomRequest.SendSendCard(myOrder);
+        }
+    }
+
+    public void OnClickLeave()
+    {
+        PhomRequest.SendLeaveRoom(GameConfig.User.IdUser);
+    }
+
+    public void OnClickBuzz()
+    {
+        PhomRequest.SendBuzz();
     }
 
     public void CreatePhom(int[] idCards)

@@ -386,6 +386,7 @@ public class PhomPlayer : MonoBehaviour {
             float x = begin + i * space;
             float y = 0f;
             phomCards[i].localPos = new Vector2(x, y);
+            phomCards[i].ready = false;
             phomCards[i].layer = layer + i;
             phomCards[i].GetComponent<Image>().sprite = phomCards[i].image;
             // Sibling index sets UI draw order, so card i is drawn over card i-1. It must be

@@ -338,7 +338,9 @@ public class PhomSFSResponse : SFSResponse {
                 int orderThinkTime = dataObj.GetInt("OrderPlayer");
                 PhomPlayer playerThinkTime = game.GetPlayerInRoomBy(orderThinkTime);
                 int timeThink = dataObj.GetInt("TimeThink");
-                // StartCountDown takes its length from GameConfig.RoomTime.
+                // StartCountDown takes its length from GameConfig.RoomTime. The running bar stops
+                // first.
+                playerThinkTime.StopTimeToThink();
                 playerThinkTime.StartCountDown();
                 break;
             case "BPlayerBuzz":

@@ -310,6 +310,7 @@ namespace GameStart
                 player.objCard = card;
                 player.rectTransform = (RectTransform)player.transform;
                 player.txtScore = Show(Make<Text>("txtScore", Show(Make<Transform>("objScore", player.gameObject)).gameObject));
+                Under(player.objWinLose, player.txtWinLose, player.txtMoneyWinLose);
                 Lists(player, 4);
                 Show(player);
             }

@@ -136,12 +136,12 @@ public abstract class GameTest : IDisposable
 /// <summary>A table test: me, and another player who joins or hosts.</summary>
 public abstract class TableTest : GameTest
 {
-    protected readonly string otherName = UniqueName("o");
+    protected readonly string myName = UniqueName("m"), otherName = UniqueName("o");
     protected readonly string me, other;
 
     protected TableTest()
     {
-        me = NewPlayer(UniqueName("m"));
+        me = NewPlayer(myName);
         other = NewPlayer(otherName);
     }
 

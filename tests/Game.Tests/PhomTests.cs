@@ -29,6 +29,12 @@ public class PhomTests : TableTest
     static int[] Ids(IEnumerable<PhomCard> cards) { return cards.Select(c => c.id).ToArray(); }
     static string Alert(GamePhom game) { return game.phomAlertController.txtAlert.text; }
 
+    /// <summary>Taps these cards of my hand up.</summary>
+    static void Raise(GamePhom game, params int[] ids)
+    {
+        foreach (int id in ids) Me(game).GetCardInHandBy(id).OnClick();
+    }
+
     [Fact]
     public void APlayerJoiningFillsTheSeat()
     {
@@ -38,10 +44,18 @@ public class PhomTests : TableTest
     }
 
     [Fact]
+    public void AJoinedRoomShowsEachNameOnItsSeat()
+    {
+        GamePhom game = Joined();
+        Assert.Equal(myName, game.objPlayers[0].txtUserName.text);
+        Assert.Equal(otherName, game.objPlayers[3].txtUserName.text);
+    }
+
+    [Fact]
     public void ReadyShowsTheMarkOrTheMoneyAlert()
     {
         GamePhom game = Joined();
-        PhomRequest.SendReady(GamePhom.myOrder);
+        game.OnClickReady();
         Assert.Equal(1, Sent("PhomReady").GetInt("OrderPlayer"));
         Push("PhomReady", "OrderPlayer", 1, "Success", true, "PlayerState", true);
         Assert.True(game.objPlayers[0].objReady.activeSelf);
@@ -53,7 +67,7 @@ public class PhomTests : TableTest
     public void StartingMakesMyCardsAndTheDealShowsThemInOrder()
     {
         GamePhom game = Created();
-        PhomRequest.SendStartGame();
+        game.OnClickStart();
         Assert.NotNull(Sent("PhomStart"));
         Push("PhomStart", "Success", false, "AlertContent", 0);
         Assert.Equal("Đối thủ chưa sẵn sàng!", Alert(game));
@@ -83,7 +97,7 @@ public class PhomTests : TableTest
         Assert.False(game.objPlayers[0].imgTime.gameObject.activeSelf);
         Push("PhomTimeDown", "OrderPlayer", 1, "TimeThink", 15);
         Engine.Run(1.5f);
-        Assert.InRange(game.objPlayers[1].imgTime.fillAmount, 0.7f, 0.95f);
+        Assert.InRange(game.objPlayers[1].imgTime.fillAmount, 0.85f, 0.95f);
         Assert.Equal("2", game.imgRound.transform.GetComponentInChildren<Text>().text);
     }
 
@@ -93,9 +107,10 @@ public class PhomTests : TableTest
         GamePhom game = Started();
         Push("PhomNextPlayer", "PhomRound", 1, "OrderPlayer", 0, "PhomOrderPlayerPrev", 1);
         Assert.True(game.btnTake.activeSelf);
-        PhomRequest.SendTakeCard(GamePhom.myOrder);
+        game.OnClickTake();
         Assert.Equal(0, Sent("PhomTakeCard").GetInt("OrderPlayer"));
         Push("PhomTakeCard", "OrderPlayer", 0, "IdCard", 30);
+        Assert.False(game.btnTake.activeSelf);
         Assert.Contains(30, Ids(Me(game).CardInHands.Cards));
         Assert.Equal("Deck/31", Me(game).GetCardInHandBy(30).GetComponent<Image>().sprite.name);
 
@@ -110,15 +125,16 @@ public class PhomTests : TableTest
     {
         GamePhom game = Started();
         Push("PhomHitCard", "OrderPlayer", 1, "Success", true, "IdCard", 3);
+        Push("PhomNextPlayer", "PhomRound", 1, "OrderPlayer", 0, "PhomOrderPlayerPrev", 1);
         PhomCard discard = game.objPlayers[1].CardHits.Cards.Last();
-        PhomHand meld = Me(game).CanCatch(discard);
-        Assert.Equal(new[] { 0, 1, 3 }, meld.Cards.Select(c => c.id).OrderBy(i => i));
         Assert.Null(Me(game).CanCatch(new PhomCard(game.Deck.Cards[35])));
-        PhomRequest.SendCatchCard(Ids(meld.Cards), GamePhom.myOrder);
-        Assert.Equal(Ids(meld.Cards), Sent("PhomCatchCard").GetIntArray("IdCard"));
+        game.OnClickCatch();
+        Assert.Equal(new[] { 0, 1, 3 }, Sent("PhomCatchCard").GetIntArray("IdCard").OrderBy(i => i));
+        Assert.Equal(0, Sent("PhomCatchCard").GetInt("OrderPlayer"));
 
         Push("PhomCatchCard", "PhomOrderPlayerCatch", 0, "Success", true, "PhomOrderPlayerBeCatch", 1, "PhomMoneyAdd", 100L, "PhomMoneySub", 100L, "IdCard", new[] { 3, 0, 1 });
         Assert.Equal(PhomCardState.Catch, Me(game).GetCardInHandBy(3).state);
+        Assert.False(game.btnTake.activeSelf);
         Assert.True(discard.objCatch.activeSelf);
         Assert.Empty(game.objPlayers[1].CardHits.Cards);
         Engine.Run(0.5f);
@@ -134,9 +150,18 @@ public class PhomTests : TableTest
     public void DiscardingMovesMyCardToTheDiscards()
     {
         GamePhom game = Started();
-        Assert.True(Me(game).CanHit(40));
-        PhomRequest.SendHitCard(GamePhom.myOrder, 40);
+        PhomCard card = Me(game).GetCardInHandBy(40);
+        float y = card.transform.localPosition.y;
+        Raise(game, 40, 45);
+        Assert.True(card.ready);
+        Assert.Equal(y + 20, card.transform.localPosition.y);
+        game.OnClickHit();
+        Assert.Null(Sent("PhomHitCard"));
+        Raise(game, 45);
+        Assert.Equal(y, Me(game).GetCardInHandBy(45).transform.localPosition.y);
+        game.OnClickHit();
         Assert.Equal(40, Sent("PhomHitCard").GetInt("IdCard"));
+        Assert.Equal(0, Sent("PhomHitCard").GetInt("OrderPlayer"));
         Push("PhomHitCard", "OrderPlayer", 0, "Success", true, "IdCard", 40);
         Assert.DoesNotContain(40, Ids(Me(game).CardInHands.Cards));
         Assert.Equal(new[] { 40 }, Ids(Me(game).CardHits.Cards));
@@ -149,28 +174,33 @@ public class PhomTests : TableTest
     public void MeldsAreRegisteredLaidDownAndAddedTo()
     {
         GamePhom game = Started();
-        var run = new PhomHand(Me(game).CardInHands.Cards.FindAll(c => c.id == 16 || c.id == 20 || c.id == 24));
-        Assert.True(Me(game).CanCreatePhom(run));
-        PhomRequest.SendCreatePhom(Ids(run.Cards), GamePhom.myOrder);
-        Assert.Equal(Ids(run.Cards), Sent("PhomCreatePhom").GetIntArray("IdCard"));
+        Raise(game, 16, 20, 40);
+        game.OnClickCreatePhom();
+        Assert.Null(Sent("PhomCreatePhom"));
+        Raise(game, 40, 24);
+        game.OnClickCreatePhom();
+        Assert.Equal(new[] { 16, 20, 24 }, Sent("PhomCreatePhom").GetIntArray("IdCard"));
         Push("PhomCreatePhom", "OrderPlayer", 0, "Success", true, "IdCard", new[] { 16, 20, 24 });
+        Assert.DoesNotContain(Me(game).CardInHands.Cards, c => c.ready);
         Assert.Equal(new[] { 16, 20, 24 }, Ids(Me(game).Phoms[0].Cards));
         Assert.Equal(Color.gray, Me(game).GetCardInHandBy(20).GetComponent<Image>().color);
         Push("PhomCreatePhom", "OrderPlayer", 0, "Success", false);
         Assert.Equal("Các lá bài này không tạo thành phỏm!", Alert(game));
 
-        PhomRequest.SendShowPhom(GamePhom.myOrder);
-        Assert.NotNull(Sent("PhomShowPhom"));
+        game.OnClickSendCard();
+        Assert.Null(Sent("PhomSendCard"));
+        game.OnClickShowPhom();
+        Assert.Equal(0, Sent("PhomShowPhom").GetInt("OrderPlayer"));
         Push("PhomShowPhom", "OrderPlayer", 0, "Success", true, "PhomNPhom", 1, "IdCard0", new[] { 16, 20, 24 });
         Assert.DoesNotContain(20, Ids(Me(game).CardInHands.Cards));
         Assert.Equal(3, Me(game).objPhomCards[0].transform.childCount);
-        Push("PhomShowPhom", "OrderPlayer", 1, "Success", true, "PhomNPhom", 1, "IdCard0", new[] { 36, 37, 38 });
-        Assert.Equal(new[] { 36, 37, 38 }, Ids(game.objPlayers[1].Phoms[0].Cards));
+        Push("PhomShowPhom", "OrderPlayer", 1, "Success", true, "PhomNPhom", 1, "IdCard0", new[] { 28, 32, 36 });
+        Assert.Equal(new[] { 28, 32, 36 }, Ids(game.objPlayers[1].Phoms[0].Cards));
 
-        PhomRequest.SendSendCard(1);
-        Assert.Equal(1, Sent("PhomSendCard").GetInt("OrderPlayer"));
-        Push("PhomSendCard", "OrderPlayer", 1, "Success", true, "IdCard", new[] { 28 });
-        Assert.Equal(new[] { 16, 20, 24, 28 }, Ids(Me(game).Phoms[0].Cards));
+        game.OnClickSendCard();
+        Assert.Equal(0, Sent("PhomSendCard").GetInt("OrderPlayer"));
+        Push("PhomSendCard", "OrderPlayer", 1, "Success", true, "IdCard", new[] { 12 });
+        Assert.Equal(new[] { 12, 16, 20, 24 }, Ids(Me(game).Phoms[0].Cards));
         Push("PhomSendCard", "OrderPlayer", 1, "Success", false);
         Assert.Equal("Bạn không thể gửi bài!", Alert(game));
         Push("PhomShowPhom", "OrderPlayer", 1, "Success", false);
@@ -202,6 +232,7 @@ public class PhomTests : TableTest
         Assert.Empty(game.cardOnTables);
         Assert.True(game.btnStart.activeSelf);
         Assert.False(game.objPlayers[0].objResult.gameObject.activeSelf);
+        Assert.False(game.objPlayers[0].txtMoneyWinLose.gameObject.activeInHierarchy);
     }
 
     [Fact]
@@ -222,8 +253,7 @@ public class PhomTests : TableTest
     [Fact]
     public void LeavingAndOthersLeavingMoveTheHost()
     {
-        Joined();
-        PhomRequest.SendLeaveRoom(me);
+        Joined().OnClickLeave();
         Assert.Equal(me, Sent("PlayerLeaveRoom").GetUtfString("IdUser"));
         Push("PhomLeaveRoom", "OrderPlayer", 1, "Host", 0, "PhomOrderPlayerPrev", 0);
         Assert.True(GameConfig.isBeKick);
@@ -241,7 +271,7 @@ public class PhomTests : TableTest
     public void BuzzChatSettingsMoneyAndInvites()
     {
         GamePhom game = Joined();
-        PhomRequest.SendBuzz();
+        game.OnClickBuzz();
         Assert.NotNull(Sent("BPlayerBuzz"));
         Push("BPlayerBuzz");
         Assert.True(game.phomAlertController.effectBuzz.activeSelf);
