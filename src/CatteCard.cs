@@ -20,6 +20,18 @@ public class CatteCard : Card
         Image = card.Image;
     }
 
+    /// <summary>
+    /// The card's button: a card not yet played goes up, ready to be played, or back down.
+    /// </summary>
+    public void OnClick()
+    {
+        if (state != CatteCardState.Hit)
+        {
+            ready = !ready;
+            Move(localPos.x, ready ? localPos.y + 20 : localPos.y, 0.2f, true);
+        }
+    }
+
     public void Move(float x, float y, float time, bool isLocal)
     {
         iTween.MoveTo(gameObject, iTween.Hash("x", x, "y", y, "time", time, "islocal", isLocal));

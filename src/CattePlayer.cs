@@ -421,6 +421,7 @@ public class CattePlayer : MonoBehaviour
 			float x = start + i * space;
 			float y = 0;
 			catteCards[i].localPos = new Vector2( x , y );
+			catteCards[i].ready = false;
 			catteCards[i].Move( catteCards[i].localPos.x, catteCards[i].localPos.y, 1, true );
 		}
 	}

@@ -84,6 +84,11 @@ public class GameCatte : GameManager
         objDeck.SetActive(false);
         imgRound.gameObject.SetActive(false);
         SetPermision(myOrder == OrderHost);
+        if (gameState == GameState.Started)
+        {
+            // The seat waits for the next round.
+            HideAllButton();
+        }
     }
 
     protected override void OnExtensionResponse(BaseEvent evt)
@@ -103,7 +108,19 @@ public class GameCatte : GameManager
         CattePlayer player = objPlayers[CatteUtility.ParseOrderByMe(myOrder, order)];
         player.SetPlayer(idUser, order);
         player.objUI.SetActive(true);
-        player.SetUserInfo();
+        QuaviNixControlLibs.getInstance().GetUserInformation(idUser, GetInforUserCallback, this);
+    }
+
+    /// <summary>
+    /// The requests of all seats share one callback, so the reply finds its seat by its id.
+    /// </summary>
+    void GetInforUserCallback(bool success, JSON json)
+    {
+        CattePlayer player = objPlayers.Find(p => !p.IsEmpty && p.IdUser == json.ToString("externalid"));
+        if (player != null)
+        {
+            player.SetInforUserCallback(success, json);
+        }
     }
 
     public void PlayerLeaveRoom(int order)
@@ -113,6 +130,53 @@ public class GameCatte : GameManager
         player.Reset();
         player.CreatePlayer();
         player.IsEmpty = true;
+    }
+
+    /// <summary>
+    /// My one raised card, or null.
+    /// </summary>
+    CatteCard RaisedCard()
+    {
+        List<CatteCard> cards = GetPlayerInRoomBy(myOrder).CardInHands.FindAll(c => c.ready);
+        return cards.Count == 1 ? cards[0] : null;
+    }
+
+    public void OnClickReady()
+    {
+        CatteSFSRequest.SendReady(myOrder);
+    }
+
+    public void OnClickStart()
+    {
+        CatteSFSRequest.SendStartGame();
+    }
+
+    public void OnClickHit()
+    {
+        CatteCard card = RaisedCard();
+        if (card != null)
+        {
+            CatteSFSRequest.SendHitCard(myOrder, card.Id);
+        }
+    }
+
+    public void OnClickShow()
+    {
+        CatteCard card = RaisedCard();
+        if (card != null)
+        {
+            CatteSFSRequest.SendShowCard(myOrder, card.Id);
+        }
+    }
+
+    public void OnClickLeave()
+    {
+        CatteSFSRequest.SendLeaveRoom(GameConfig.User.IdUser);
+    }
+
+    public void OnClickBuzz()
+    {
+        CatteSFSRequest.SendBuzz();
     }
 
     public void SetReady(int order, bool state)

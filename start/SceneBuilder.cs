@@ -281,6 +281,7 @@ namespace GameStart
             game.catteAlertController = Alerts(canvas);
             CatteCard card = CardPrefab<CatteCard>();
             card.rectTranform = (RectTransform)card.transform;
+            Hide(card.objStrongest);
             game.objPlayers = Enumerable.Range(0, 5).Select(i => (CattePlayer)Make<CatteOpponent>("Player" + i, canvas)).ToList();
             foreach (CattePlayer player in game.objPlayers)
             {

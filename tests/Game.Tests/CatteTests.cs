@@ -31,10 +31,21 @@ public class CatteTests : TableTest
     }
 
     [Fact]
+    public void ARoomJoinedDuringARoundShowsEachNameOnItsSeatAndNoReady()
+    {
+        string third = UniqueName("t");
+        string thirdId = NewPlayer(third);
+        GameCatte game = Table<GameCatte>(6, me, Sfs("IsCreate", false, "OrderPlayer", 2, "Host", 0, "IdUser", new[] { other, me, thirdId },
+            "Order", new[] { 0, 2, 4 }, "PlayerState", new[] { false, false, false }, "IndexLock", new int[0], "Money", 1000L, "Time", 15, "isStartGame", true));
+        Assert.Equal(new[] { myName, third, otherName }, new[] { 0, 2, 3 }.Select(i => game.objPlayers[i].txtUserName.text));
+        Assert.False(game.btnReady.activeSelf);
+    }
+
+    [Fact]
     public void ReadyShowsTheMarkOrTheMoneyAlert()
     {
         GameCatte game = Joined();
-        CatteSFSRequest.SendReady(GameCatte.myOrder);
+        game.OnClickReady();
         Assert.Equal(1, Sent("BPlayerReady").GetInt("OrderPlayer"));
         Push("BPlayerReady", "OrderPlayer", 1, "Success", true, "PlayerState", true);
         Assert.True(game.objPlayers[0].objReady.activeSelf);
@@ -46,7 +57,7 @@ public class CatteTests : TableTest
     public void StartingDealsMyCardsToTheSeatsInTheRoundOrSaysWhyNot()
     {
         GameCatte game = Created();
-        CatteSFSRequest.SendStartGame();
+        game.OnClickStart();
         Assert.NotNull(Sent("BPlayerStartGame"));
         Push("BPlayerStartGame", "Success", false, "AlertContent", 0);
         Assert.Equal("Đối thủ chưa sẵn sàng!", Alert(game));
@@ -94,8 +105,17 @@ public class CatteTests : TableTest
     public void ACardIsFaceUpWhenItBeatsTheRoundAndFaceDownOtherwise()
     {
         GameCatte game = Started();
-        CatteSFSRequest.SendHitCard(0, 34);
+        CatteCard card = game.objPlayers[0].CardInHands[0];
+        float y = card.transform.localPosition.y;
+        card.OnClick();
+        Assert.Equal(y + 20, card.transform.localPosition.y);
+        game.objPlayers[0].CardInHands[1].OnClick();
+        game.OnClickHit();
+        Assert.Null(Sent("CatteHitCard"));
+        game.objPlayers[0].CardInHands[1].OnClick();
+        game.OnClickHit();
         Assert.Equal(34, Sent("CatteHitCard").GetInt("IdCard"));
+        Assert.Equal(0, Sent("CatteHitCard").GetInt("OrderPlayer"));
         Push("CatteHitCard", "OrderPlayer", 0, "IdCard", 34);
         Assert.Equal(5, game.objPlayers[0].CardInHands.Count);
         Assert.Equal("Deck/35", game.objPlayers[0].CardHits[0].GetComponent<Image>().sprite.name);
@@ -109,8 +129,10 @@ public class CatteTests : TableTest
     public void AShowdownCardLiesBesideAHiddenOne()
     {
         GameCatte game = Started();
-        CatteSFSRequest.SendShowCard(0, 4);
+        game.objPlayers[0].CardInHands[5].OnClick();
+        game.OnClickShow();
         Assert.Equal(4, Sent("CatteShowCard").GetInt("IdCard"));
+        Assert.Equal(0, Sent("CatteShowCard").GetInt("OrderPlayer"));
         Push("CatteShowCard", "OrderPlayer", 1, "IdCard", 20);
         Assert.Equal(new[] { "CardHide", "CardShow" }, game.objPlayers[1].CardCattes.Select(c => c.name));
         Assert.Equal("Deck/21", game.objPlayers[1].CardCattes[1].GetComponent<Image>().sprite.name);
@@ -125,6 +147,7 @@ public class CatteTests : TableTest
         Push("CatteResult", "Order", new[] { 0, 1 }, "IdCard", new[] { 50, 8 }, "Money", new[] { 970L, -1000L }, "CatteOrderPlayerWin", 0);
         Assert.Equal("Deck/51", game.objPlayers[0].CardCattes[0].GetComponent<Image>().sprite.name);
         Assert.True(game.objPlayers[0].CardCattes[0].objStrongest.activeSelf);
+        Assert.False(game.objPlayers[1].CardCattes[0].objStrongest.activeSelf);
         Assert.Equal("Thắng", game.objPlayers[0].txtWinLose.text);
         Assert.Equal("-1000", game.objPlayers[1].txtMoneyWinLose.text);
         Engine.Run(5.5f);
@@ -146,8 +169,7 @@ public class CatteTests : TableTest
     [Fact]
     public void LeavingAndOthersLeavingMoveTheHost()
     {
-        Joined();
-        CatteSFSRequest.SendLeaveRoom(me);
+        Joined().OnClickLeave();
         Assert.Equal(me, Sent("PlayerLeaveRoom").GetUtfString("IdUser"));
         Push("CatteLeaveRoom", "OrderPlayer", 1, "Host", 0);
         Assert.True(GameConfig.isBeKick);
@@ -164,7 +186,7 @@ public class CatteTests : TableTest
     public void BuzzChatSettingsMoneyAndInvites()
     {
         GameCatte game = Joined();
-        CatteSFSRequest.SendBuzz();
+        game.OnClickBuzz();
         Assert.NotNull(Sent("BPlayerBuzz"));
         Push("BPlayerBuzz");
         Assert.True(game.catteAlertController.effectBuzz.activeSelf);
