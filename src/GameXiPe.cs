@@ -62,6 +62,7 @@ public class GameXiPe : GameManager
             myOrder = 0;
             host = 0;
             PlayerJoinRoom(GameConfig.User.IdUser, myOrder);
+            Player(host).IsHost = true;
             SetttingRoom(room.GetLong("Money"), new int[0], GameConfig.RoomTime, false);
         }
         else
@@ -74,10 +75,10 @@ public class GameXiPe : GameManager
             {
                 PlayerJoinRoom(idUsers[i], orders[i]);
             }
+            Player(host).IsHost = true;
             StatePlayer(orders, room.GetBoolArray("PlayerState"));
             SetttingRoom(room.GetLong("Money"), room.GetIntArray("IndexLock"), GameConfig.RoomTime, false);
         }
-        Player(host).IsHost = true;
         objBetButtons.SetActive(false);
         effect.AudioJoinRoom();
     }
@@ -205,6 +206,44 @@ public class GameXiPe : GameManager
     }
 
     /// <summary>
+    /// The ready button: ready, or no longer ready.
+    /// </summary>
+    public void OnClickReady()
+    {
+        XiPeSendMessageSFS.SendReady(myOrder, !Player(myOrder).IsReady);
+    }
+
+    /// <summary>
+    /// Which of my two first cards the others see.
+    /// </summary>
+    public void OnClickFirstCard(int indexCard)
+    {
+        XiPeSendMessageSFS.SendOpenTwoFirstCard(indexCard, myOrder);
+    }
+
+    /// <summary>
+    /// A bet button, by its type: 0 fold, 1 check, 2 call, 3 raise, 4 double, 5 a quarter, 6 a
+    /// half, 7 all in.
+    /// </summary>
+    public void OnClickTo(int typeTo)
+    {
+        XiPeSendMessageSFS.SendTo(typeTo, myOrder);
+    }
+
+    public void OnClickLeave()
+    {
+        XiPeSendMessageSFS.SendLeaveRoom();
+    }
+
+    /// <summary>
+    /// Kicks the player whose box is open.
+    /// </summary>
+    public void OnClickKick()
+    {
+        XiPeSendMessageSFS.SendKickPlayer(orderPlayerSellect);
+    }
+
+    /// <summary>
     /// The hole card button: asks to open card slot 4.
     /// </summary>
     public void OnClickShowFinalCard()
@@ -277,6 +316,8 @@ public class GameXiPe : GameManager
         Player(this.host).IsHost = false;
         this.host = host;
         Player(host).IsHost = true;
+        // The host shows no ready mark.
+        Player(host).objReady.SetActive(false);
     }
 
     public void KickPlayer(int order)

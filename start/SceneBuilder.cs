@@ -347,8 +347,12 @@ namespace GameStart
                 player.objShowAddMoney = notify;
                 player.objChatText = chatText;
                 player.objBoxInvitePlayer = game.prefabInviteJoinRoom.gameObject;
+                Under(player.objPlayer, player.txtName, player.txtMoney, player.imgAvarta, player.objReady, player.objHost);
+                Under(player.objNonPlayer, player.objAddPlayer, player.objLockPLayer);
+                Hide(player.objHost, player.objReady, player.objResult, player.imgChat);
                 Show(player);
             }
+            Under(game.objBetButtons, game.btnNhuongTo, game.btnTheo, game.btnTo);
             Show(Make<FinalCardClick>("FinalCard", canvas)).gameManager = game;
             Show(game);
             canvas.SetActive(true);

@@ -9,6 +9,13 @@ public class XiPeTests : TableTest
 {
     GameXiPe Created() { return WithOther<GameXiPe>(5); }
 
+    /// <summary>The other player's room, joined at seat 1, with these ready states.</summary>
+    GameXiPe Joined(params bool[] ready)
+    {
+        return Table<GameXiPe>(5, me, Sfs("IsCreate", false, "OrderPlayer", 1, "Host", 0, "IdUser", new[] { other, me }, "Order", new[] { 0, 1 },
+            "PlayerState", ready, "IndexLock", new int[0], "Money", 1000L, "Time", 15));
+    }
+
     /// <summary>A round of seats 0 and 1: my first cards are 29 and 51.</summary>
     GameXiPe Started()
     {
@@ -30,13 +37,36 @@ public class XiPeTests : TableTest
     }
 
     [Fact]
+    public void TheTableOpensShowingOnlyWhatTheCodeShows()
+    {
+        GameXiPe game = Joined(true, false);
+        Assert.Equal(new[] { false, false, false, false, true }, game.listPlayer.Select(p => p.objHost.activeInHierarchy));
+        Assert.All(game.listPlayer, p => Assert.False(p.objReady.activeInHierarchy || p.objResult.activeInHierarchy || p.imgChat.gameObject.activeInHierarchy));
+        Assert.False(game.listPlayer[2].txtName.gameObject.activeInHierarchy);
+        Assert.False(game.btnTo.activeInHierarchy || game.btnTheo.activeInHierarchy || game.btnNhuongTo.activeInHierarchy);
+    }
+
+    [Fact]
+    public void ThePlayerWhoBecomesHostShowsNoReadyMark()
+    {
+        GameXiPe game = Joined(false, true);
+        Assert.True(game.listPlayer[0].objReady.activeSelf);
+        Push("cmdLeaveRoom", "Host", 1, "OrderPlayer", 0, "NumStartGame", 0);
+        Assert.True(game.listPlayer[0].objHost.activeSelf);
+        Assert.False(game.listPlayer[0].objReady.activeSelf);
+    }
+
+    [Fact]
     public void ReadyIsSentAndTheStateShowsTheMarks()
     {
-        GameXiPe game = Created();
-        XiPeSendMessageSFS.SendReady(GameXiPe.myOrder, true);
+        GameXiPe game = Joined(false, false);
+        game.OnClickReady();
         Assert.True(Sent("CMD_XiPeReady").GetBool("isReady"));
+        Assert.Equal(1, Sent("CMD_XiPeReady").GetInt("Order"));
         Push("XiPeState", "PlayerState", new[] { true }, "Order", new[] { 1 });
-        Assert.True(game.listPlayer[1].objReady.activeSelf);
+        Assert.True(game.listPlayer[0].objReady.activeSelf);
+        game.OnClickReady();
+        Assert.False(Sent("CMD_XiPeReady").GetBool("isReady"));
     }
 
     [Fact]
@@ -54,8 +84,9 @@ public class XiPeTests : TableTest
     public void TheShownCardIsChosenAndTheOthersOpens()
     {
         GameXiPe game = Started();
-        XiPeSendMessageSFS.SendOpenTwoFirstCard(0, GameXiPe.myOrder);
+        game.OnClickFirstCard(0);
         Assert.Equal(0, Sent("cmdFirstTwoCard").GetInt("firstTwoCard"));
+        Assert.Equal(0, Sent("cmdFirstTwoCard").GetInt("OrderPlayer"));
         Push("cmdFirstTwoCard", "indexCard", 0, "OrderPlayer", 0, "idCard", 29);
         Engine.Run(1);
         Assert.Equal(new[] { 51, 29 }, game.listPlayer[0].ListCard.Take(2).Select(c => c.IdCard));
@@ -99,9 +130,12 @@ public class XiPeTests : TableTest
     public void BetsGoToThePotAndAFoldTurnsTheCardsOver()
     {
         GameXiPe game = Started();
-        XiPeSendMessageSFS.SendTo(3, GameXiPe.myOrder);
+        Push("cmdTurnPlayer", "OrderPlayer", 0, "isFirstTurn", false, "isTo", true, "isTheo", false);
+        game.OnClickTo(3);
         Assert.Equal(3, Sent("CMD_To").GetInt("typeTo"));
+        Assert.Equal(0, Sent("CMD_To").GetInt("OrderPlayer"));
         Push("CMD_To", "OrderPlayer", 0, "typeTo", 3, "moneyTo", 2000L, "moneyTheo", 0L, "moneyAllPlayerTo", 4000L);
+        Assert.False(game.btnTo.activeInHierarchy);
         Assert.Equal("4.000", game.txtMoneyAllPlayerTo.text);
         Assert.Single(Engine.FindAll<BoxTo>());
         Engine.Run(1.5f);
@@ -152,14 +186,15 @@ public class XiPeTests : TableTest
     public void LeavingAndKickingEmptySeats()
     {
         GameXiPe game = Created();
-        XiPeSendMessageSFS.SendKickPlayer(1);
+        game.listPlayer[1].ClickBtnAvarta();
+        game.OnClickKick();
         Assert.Equal(1, Sent("cmdKick").GetInt("OrderPlayer"));
         Push("cmdKick", "OrderPlayer", 1);
         Assert.False(game.listPlayer[1].IsHasPlayer);
         Push("PlayerJoinRoom", "OrderPlayerJoin", 2, "IdPlayerJoin", other);
         Push("cmdLeaveRoom", "Host", 0, "OrderPlayer", 2, "NumStartGame", 0);
         Assert.False(game.listPlayer[2].IsHasPlayer);
-        XiPeSendMessageSFS.SendLeaveRoom();
+        game.OnClickLeave();
         Assert.NotNull(Sent("cmdLeaveRoom"));
         Push("cmdLeaveRoom", "Host", 1, "OrderPlayer", 0, "NumStartGame", 0);
         Until(() => Engine.CurrentScene == "ConnectRoom");
