@@ -116,6 +116,10 @@ public class GameCatte : GameManager
     /// </summary>
     void GetInforUserCallback(bool success, JSON json)
     {
+        if (!success)
+        {
+            return;
+        }
         CattePlayer player = objPlayers.Find(p => !p.IsEmpty && p.IdUser == json.ToString("externalid"));
         if (player != null)
         {

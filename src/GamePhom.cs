@@ -119,6 +119,10 @@ public class GamePhom : GameManager
     /// </summary>
     void GetInforUserCallback(bool success, JSON json)
     {
+        if (!success)
+        {
+            return;
+        }
         PhomPlayer player = playerInRooms.Find(p => p.IdUser == json.ToString("externalid"));
         if (player != null)
         {
