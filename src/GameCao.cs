@@ -74,6 +74,11 @@ public class GameCao : GameManager
         }
         GetPlayerInRoomBy(OrderHost).SetPlayerIsHost();
         SetPermision(myOrder == OrderHost);
+        if (gameState == GameState.Started)
+        {
+            // The seat waits for the next round.
+            btnReady.SetActive(false);
+        }
     }
 
     protected override void OnExtensionResponse(BaseEvent evt)
@@ -93,7 +98,23 @@ public class GameCao : GameManager
         CaoPlayer player = objPlayers[CaoUtility.ParseOrderByMe(myOrder, order)];
         player.SetPlayer(idUser, order);
         player.objUI.SetActive(true);
-        player.SetUserInfo();
+        QuaviNixControlLibs.getInstance().GetUserInformation(idUser, GetInforUserCallback, this);
+    }
+
+    /// <summary>
+    /// The requests of all seats share one callback, so the reply finds its seat by its id.
+    /// </summary>
+    void GetInforUserCallback(bool success, JSON json)
+    {
+        if (!success)
+        {
+            return;
+        }
+        CaoPlayer player = objPlayers.Find(p => !p.IsEmpty && p.IdUser == json.ToString("externalid"));
+        if (player != null)
+        {
+            player.SetInforUserCallback(success, json);
+        }
     }
 
     public void PlayerLeaveRoom(int order)
@@ -176,7 +197,8 @@ public class GameCao : GameManager
     }
 
     /// <summary>
-    /// Three cards to each seat in the round, one round of seats after another.
+    /// Three cards to each seat in the round, one round of seats after another; a seat left
+    /// during the deal is passed over.
     /// </summary>
     IEnumerator DealCard()
     {
@@ -184,14 +206,22 @@ public class GameCao : GameManager
         {
             foreach (int order in orderPlayings)
             {
-                GetPlayerInRoomBy(order).Deal(index);
+                CaoPlayer player = GetPlayerInRoomBy(order);
+                if (player != null)
+                {
+                    player.Deal(index);
+                }
                 yield return new WaitForSeconds(CaoConstants.TIME_CARD_DEAL);
             }
         }
         yield return new WaitForSeconds(CaoConstants.TIME_DEAL);
         foreach (int order in orderPlayings)
         {
-            GetPlayerInRoomBy(order).DealCardDone();
+            CaoPlayer player = GetPlayerInRoomBy(order);
+            if (player != null)
+            {
+                player.DealCardDone();
+            }
         }
         btnFlipAll.SetActive(orderPlayings.Contains(myOrder));
     }
@@ -208,7 +238,7 @@ public class GameCao : GameManager
 
     /// <summary>
     /// Every hand turned over with its score, the win or loss and its money; the table is reset
-    /// after a while.
+    /// after a while. A seat dealt before I joined holds no cards here and shows only its result.
     /// </summary>
     public IEnumerator ShowResult(int[] orders, List<int[]> cards, int[] results, long[] money)
     {
@@ -217,8 +247,11 @@ public class GameCao : GameManager
         for (int i = 0; i < orders.Length; i++)
         {
             CaoPlayer player = GetPlayerInRoomBy(orders[i]);
-            player.FlipAllCard(cards[i]);
-            player.ShowScore();
+            if (player.CardInHands.Count > 0)
+            {
+                player.FlipAllCard(cards[i]);
+                player.ShowScore();
+            }
             if (player is CaoMyPlayer)
             {
                 ((CaoMyPlayer)player).ShowCard();
@@ -259,6 +292,7 @@ public class GameCao : GameManager
         {
             player.Reset();
             player.ActivePlayer(true);
+            player.objUI.SetActive(!player.IsEmpty);
         }
         gameState = GameState.Idle;
         GetPlayerInRoomBy(OrderHost).SetPlayerIsHost();

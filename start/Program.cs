@@ -36,7 +36,7 @@ namespace GameStart
             foreach (MonoBehaviour behaviour in Engine.FindAll<MonoBehaviour>())
             {
                 MethodInfo method = behaviour.GetType().GetMethod(part[0]);
-                if (method == null) continue;
+                if (method == null || method.GetParameters().Any(p => p.ParameterType.IsArray)) continue;
                 Console.WriteLine("> " + behaviour.GetType().Name + "." + press);
                 method.Invoke(behaviour, method.GetParameters().Select(p => Argument(p.ParameterType, part.Length > 1 ? part[1] : "")).ToArray());
                 return;

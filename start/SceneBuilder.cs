@@ -262,6 +262,8 @@ namespace GameStart
                 player.gameCao = game;
                 player.objCard = card;
                 player.rectTransform = (RectTransform)player.transform;
+                Under(player.objUI, player.txtUserName, player.txtUserMoney, player.imgAvatar, player.objHost);
+                Hide(player.objHost, player.objReady, player.objResult, player.objScore);
                 Show(player);
             }
             var controller = Make<CaoController>("CaoController", canvas);

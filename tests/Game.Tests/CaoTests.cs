@@ -33,6 +33,24 @@ public class CaoTests : TableTest
     }
 
     [Fact]
+    public void ARoomJoinedDuringARoundShowsEachNameOnItsSeatNoReadyAndThatRoundsResult()
+    {
+        string third = UniqueName("t");
+        string thirdId = NewPlayer(third);
+        GameCao game = Table<GameCao>(4, me, Sfs("IsCreate", false, "OrderPlayer", 2, "Host", 0, "IdUser", new[] { other, me, thirdId },
+            "Order", new[] { 0, 2, 4 }, "PlayerState", new[] { false, false, false }, "IndexLock", new int[0], "Money", 1000L, "Time", 15, "isStartGame", true));
+        Assert.Equal(new[] { myName, third, otherName }, new[] { 0, 2, 3 }.Select(i => game.objPlayers[i].txtUserName.text));
+        Assert.False(game.btnReady.activeSelf);
+        Push("CaoResult", "CaoResult", new[] { 1, 0 }, "CaoScore", new[] { 10, 6 }, "Order", new[] { 0, 4 }, "Money", new[] { 900L, -1000L },
+            "IdCard0", new[] { 40, 44, 48 }, "IdCard1", new[] { 0, 4, 8 });
+        Assert.Equal("spWin", game.objPlayers[3].objResult.sprite.name);
+        Assert.Equal("-1000", game.objPlayers[2].txtMoneyWinLose.text);
+        Engine.Run(5);
+        Assert.Equal(GameState.Idle, GameCao.gameState);
+        Assert.True(game.btnReady.activeSelf);
+    }
+
+    [Fact]
     public void ReadyShowsTheMarkOrTheMoneyAlert()
     {
         GameCao game = Joined();
@@ -76,6 +94,20 @@ public class CaoTests : TableTest
     }
 
     [Fact]
+    public void ASeatLeavingDuringTheDealIsPassedOver()
+    {
+        GameCao game = Created();
+        Push("PlayerJoinRoom", "OrderPlayerJoin", 2, "IdPlayerJoin", NewPlayer(UniqueName("w")));
+        Push("BPlayerStartGame", "Success", true, "Order", new[] { 0, 1, 2 });
+        Push("QuaviNixDealCard");
+        Engine.Run(0.25f);
+        Push("CaoLeaveRoom", "OrderPlayer", 2, "Host", 0);
+        Engine.Run(2);
+        Assert.Equal(new float[] { -110, 0, 110 }, game.objPlayers[0].CardInHands.Select(c => c.transform.localPosition.x));
+        Assert.True(game.btnFlipAll.activeSelf);
+    }
+
+    [Fact]
     public void FlippingOneCardAsksTheServerWhichShowsItsFace()
     {
         GameCao game = Dealt();
@@ -116,8 +148,13 @@ public class CaoTests : TableTest
         Assert.False(game.objPlayers[0].objWinLose.activeSelf);
         Assert.True(game.btnStart.activeSelf);
 
-        Push("CaoWin", "Money", 500L, "OrderPlayer", 1);
-        Assert.Equal("spWin", game.objPlayers[1].objResult.sprite.name);
+        Push("BPlayerStartGame", "Success", true, "Order", new[] { 0, 1 });
+        Push("QuaviNixDealCard");
+        Engine.Run(2);
+        Push("CaoWin", "Money", 500L, "OrderPlayer", 0);
+        Assert.Equal("spWin", game.objPlayers[0].objResult.sprite.name);
+        Engine.Run(3);
+        Assert.True(game.objPlayers[0].txtUserName.gameObject.activeInHierarchy);
     }
 
     [Fact]
@@ -131,6 +168,8 @@ public class CaoTests : TableTest
         game = Joined();
         Push("CaoLeaveRoom", "OrderPlayer", 0, "Host", 1);
         Assert.True(game.objPlayers[4].IsEmpty);
+        Assert.False(game.objPlayers[4].txtUserName.gameObject.activeInHierarchy);
+        Assert.False(game.objPlayers[4].objHost.activeInHierarchy);
         Assert.True(game.objPlayers[0].objHost.activeSelf);
         Assert.True(game.btnStart.activeSelf);
         Controller().CloseBoxExit(true);
