@@ -25,6 +25,7 @@ public class GameTaiXiuManager : GameManager
     public Text txtWinMoney;
     public Text txtLoseMoney;
     public Dictionary<string, TaiXiuPlayer> ListPlayer = new Dictionary<string, TaiXiuPlayer>();
+    public List<GameObject> chipOnTables = new List<GameObject>();
 
     public GameState GameTXState { get; set; }
     public int CurentTime { get; set; }
@@ -84,6 +85,7 @@ public class GameTaiXiuManager : GameManager
             ListPlayer.Add(idUser, new TaiXiuPlayer());
         }
         ListPlayer[idUser].chips.Add(chip);
+        chipOnTables.Add(chip);
     }
 
     public void DeleteChipBetOfPlayer(string idUser)
@@ -115,14 +117,20 @@ public class GameTaiXiuManager : GameManager
     }
 
     /// <summary>
-    /// A new round: no chips, no totals, and the betting window counting down.
+    /// A new round: no chips, those of players gone included, no totals, and the betting window
+    /// counting down.
     /// </summary>
     public void ResetGame()
     {
-        foreach (string idUser in ListPlayer.Keys)
+        foreach (TaiXiuPlayer player in ListPlayer.Values)
         {
-            DeleteChipBetOfPlayer(idUser);
+            player.chips.Clear();
         }
+        foreach (GameObject chip in chipOnTables)
+        {
+            Destroy(chip);
+        }
+        chipOnTables.Clear();
         ViewSumBetPlayer(0);
         ViewAllSumBet(0, 0, new long[txtSumBetDice.Count]);
         objWinLose.SetActive(false);

@@ -367,6 +367,7 @@ namespace GameStart
             game.prefabSFSResponse = Prefab<SFSResponseOutGamePlay>("SFSResponse").gameObject;
             game.chipPrefab = Prefab<Text>("Chip").gameObject;
             game.objWinLose = Make("objWinLose", canvas);
+            Under(game.objWinLose, game.txtWinMoney, game.txtLoseMoney);
             game.betAreas = Enumerable.Range(0, 18).Select(i => Show(Make<Transform>("BetArea" + i, canvas))).ToList();
             Lists(game, 16);
             Show(game);

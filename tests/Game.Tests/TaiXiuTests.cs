@@ -81,6 +81,9 @@ public class TaiXiuTests : TableTest
         GameTaiXiuManager game = Table();
         Push("TaiXiuBetType", "BetSuccess", true, "IdUser", me, "BetType", 1, "BetValue", 1000, "BetBig", 0L, "BetSmall", 1000L,
             "BetSumDice", Sums(0), "PlayerSumAllBet", 1000L);
+        Push("TaiXiuBetType", "BetSuccess", true, "IdUser", "a", "BetType", 1, "BetValue", 2000, "BetBig", 0L, "BetSmall", 3000L,
+            "BetSumDice", Sums(0), "PlayerSumAllBet", 1000L);
+        Push("PlayerLeaveRoom", "IdUser", "a");
         Push("TaiXiuTimeTable", "Time", 5, "MaxTimeCurrent", 30, "GameState", 1);
         Push("TaiXiuDiceResult", "DicesRandomResult", new[] { 1, 2, 6 });
         Assert.Equal(new[] { 1, 2, 6 }, game.DiceResult);
@@ -101,6 +104,9 @@ public class TaiXiuTests : TableTest
         Assert.True(game.objWinLose.activeSelf);
         Assert.Equal("+2.000", game.txtWinMoney.text);
         Assert.Equal("-500", game.txtLoseMoney.text);
+        Push("TaiXiuResetGame", "Time", 30, "MaxTimeCurrent", 30);
+        Assert.False(game.txtWinMoney.gameObject.activeInHierarchy);
+        Assert.False(game.txtLoseMoney.gameObject.activeInHierarchy);
         MoneyReceived();
     }
 }
