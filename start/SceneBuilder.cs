@@ -180,11 +180,19 @@ namespace GameStart
                 Under(player.objNonActive, player.imgNonPlayer, player.imgLock);
                 Hide(player.imgLock, player.imgHost, player.imgResult, player.imgChat, player.imgChatSimple, player.objPlayGame, player.objCards, player.ShowLimbsCard);
                 Lists(player, 13);
+                Under(player.objPlayGame, player.imgState, player.txtState);
+                Under(player.objPopResult, player.txtResult, player.txtMoney);
+                Under(player.objCards, player.imaCard.ToArray());
+                Under(player.ShowLimbsCard, player.listImgCard.ToArray());
+                Under(player.ShowLimbsCard, player.imgTypeLimbsCard);
+                Hide(player.imgTextNotifyLimbs.ToArray());
                 Show(player);
             }
             Lists(game, 5);
             foreach (string limb in new[] { "imgLimbs1", "imgLimbs2", "imgLimbs3" }) Show(Make<Image>(limb, canvas));
-            Hide(Show(Make<SettingControler>("Setting", canvas)).objStetting);
+            SettingControler setting = Show(Make<SettingControler>("Setting", canvas));
+            Under(setting.objStetting, setting.bntNum4, setting.btnNum2, setting.btnNum3, setting.btnOk, setting.btnCanel, setting.inputTextMoney, setting.inputTextPass);
+            Hide(setting.objStetting);
             Show(Make<BoxExitController>("BoxExit", canvas)).objBoxExit = game.objBoxExit;
             game.objBoxExit.transform.localScale = game.objBoxBinhLung.transform.localScale = Vector3.zero;
             Show(game);
@@ -226,6 +234,7 @@ namespace GameStart
             game.txtNotice = Make<Text>("txtNotice", canvas);
             Hide(game.effectBuzz, game.shadowCard);
             Lists(game, 4);
+            Hide(game.objLock);
             Show(game);
             canvas.SetActive(true);
         }
@@ -263,6 +272,8 @@ namespace GameStart
                 player.objCard = card;
                 player.rectTransform = (RectTransform)player.transform;
                 Under(player.objUI, player.txtUserName, player.txtUserMoney, player.imgAvatar, player.objHost);
+                Under(player.objWinLose, player.txtMoneyWinLose);
+                Under(player.objScore, player.txtScore);
                 Hide(player.objHost, player.objReady, player.objResult, player.objScore);
                 Show(player);
             }
@@ -271,6 +282,7 @@ namespace GameStart
             controller.boxLeaveRoom = Make("boxLeaveRoom", canvas);
             Show(controller);
             Lists(game, 5);
+            Hide(game.objLocks);
             Show(game);
             canvas.SetActive(true);
         }
@@ -290,10 +302,14 @@ namespace GameStart
                 player.gameCatte = game;
                 player.objCard = card;
                 player.rectTransform = (RectTransform)player.transform;
+                Under(player.objUI, player.txtUserName, player.txtUserMoney, player.imgAvatar, player.objHost);
+                Under(player.objWinLose, player.txtWinLose, player.txtMoneyWinLose);
+                Hide(player.objHost, player.objReady, player.objResult, player.imgTime);
                 Show(player);
             }
             Show(Make<Text>("txtRound", game.imgRound.gameObject));
             Lists(game, 5);
+            Hide(game.objLocks);
             Show(game);
             canvas.SetActive(true);
         }
@@ -314,11 +330,14 @@ namespace GameStart
                 player.rectTransform = (RectTransform)player.transform;
                 player.txtScore = Show(Make<Text>("txtScore", Show(Make<Transform>("objScore", player.gameObject)).gameObject));
                 Under(player.objWinLose, player.txtWinLose, player.txtMoneyWinLose);
+                Under(player.objUI, player.txtUserName, player.txtUserMoney, player.imgAvatar, player.objHost);
+                Hide(player.objHost, player.objReady, player.objResult, player.imgTime);
                 Lists(player, 4);
                 Show(player);
             }
             Show(Make<Text>("txtRound", game.imgRound.gameObject));
             Lists(game, 4);
+            Hide(game.objLocks);
             Show(game);
             canvas.SetActive(true);
         }
@@ -351,6 +370,7 @@ namespace GameStart
                 player.objBoxInvitePlayer = game.prefabInviteJoinRoom.gameObject;
                 Under(player.objPlayer, player.txtName, player.txtMoney, player.imgAvarta, player.objReady, player.objHost);
                 Under(player.objNonPlayer, player.objAddPlayer, player.objLockPLayer);
+                Under(player.objResult, player.imgResult);
                 Hide(player.objHost, player.objReady, player.objResult, player.imgChat);
                 Show(player);
             }

@@ -30,6 +30,7 @@ public class CaoTests : TableTest
         Assert.Equal(otherName, game.objPlayers[1].txtUserName.text);
         Assert.Equal("500.000", game.objPlayers[1].txtUserMoney.text);
         Assert.True(game.objPlayers[1].objUI.activeSelf);
+        Assert.False(Shown(game.objLocks));
     }
 
     [Fact]
@@ -145,7 +146,7 @@ public class CaoTests : TableTest
         Assert.Equal("spWin", game.objPlayers[0].objResult.sprite.name);
         Engine.Run(5);
         Assert.Empty(game.cardOnTables);
-        Assert.False(game.objPlayers[0].objWinLose.activeSelf);
+        Assert.False(Shown(game.objPlayers[0].txtMoneyWinLose, game.objPlayers[0].txtScore));
         Assert.True(game.btnStart.activeSelf);
 
         Push("BPlayerStartGame", "Success", true, "Order", new[] { 0, 1 });

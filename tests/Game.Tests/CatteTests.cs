@@ -28,6 +28,9 @@ public class CatteTests : TableTest
         GameCatte game = Created();
         Assert.Equal(otherName, game.objPlayers[1].txtUserName.text);
         Assert.True(game.objPlayers[1].objUI.activeSelf);
+        Assert.False(Shown(game.objLocks));
+        Assert.All(game.objPlayers, p => Assert.False(Shown(p.imgTime, p.objReady, p.objResult)));
+        Assert.False(Shown(game.objPlayers[2].imgAvatar, game.objPlayers[2].objHost));
     }
 
     [Fact]
@@ -152,6 +155,7 @@ public class CatteTests : TableTest
         Assert.Equal("-1000", game.objPlayers[1].txtMoneyWinLose.text);
         Engine.Run(5.5f);
         Assert.Empty(game.cardOnTables);
+        Assert.False(Shown(game.objPlayers[1].txtMoneyWinLose));
         Assert.True(game.btnStart.activeSelf);
 
         Push("CatteKillAll", "CatteOrderPlayerWin", 1, "Order", new[] { 0, 1 }, "Money", new[] { -500L, 485L });
@@ -178,6 +182,7 @@ public class CatteTests : TableTest
         GameCatte game = Joined();
         Push("CatteLeaveRoom", "OrderPlayer", 0, "Host", 1);
         Assert.True(game.objPlayers[4].IsEmpty);
+        Assert.False(Shown(game.objPlayers[4].txtUserName, game.objPlayers[4].txtUserMoney, game.objPlayers[4].imgAvatar));
         Assert.True(game.objPlayers[0].objHost.activeSelf);
         Assert.True(game.btnStart.activeSelf);
     }

@@ -168,6 +168,12 @@ public abstract class TableTest : GameTest
         Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text == otherName + " đã tặng bạn 25.000");
     }
 
+    /// <summary>Whether any of these objects or components shows on screen.</summary>
+    protected static bool Shown(params UnityEngine.Object[] parts)
+    {
+        return parts.Any(p => (p as GameObject ?? ((Component)p).gameObject).activeInHierarchy);
+    }
+
     /// <summary>The players online fill the invite list.</summary>
     protected static void Invites(InviteJoinRoomControl invite)
     {

@@ -68,7 +68,11 @@ public class MauBinhTests : TableTest
         Assert.False(game.objPlayers[2].imgLock.gameObject.activeInHierarchy);
         Assert.Equal(Vector3.zero, game.objBoxBinhLung.transform.localScale);
         Assert.Equal(Vector3.zero, game.objBoxExit.transform.localScale);
-        Assert.False(Find<SettingControler>().objStetting.activeInHierarchy);
+        SettingControler setting = Find<SettingControler>();
+        Assert.False(Shown(setting.objStetting, setting.bntNum4, setting.btnNum2, setting.btnNum3, setting.btnOk, setting.btnCanel, setting.inputTextMoney, setting.inputTextPass));
+        MauBinhPlayer mine = game.objPlayers[0];
+        Assert.False(Shown(mine.imgTextNotifyLimbs.Concat(mine.imaCard).Concat(mine.listImgCard).Append(mine.imgTypeLimbsCard).Append(mine.imgState).ToArray()));
+        Assert.False(Shown(mine.txtState));
     }
 
     [Fact]
@@ -241,7 +245,7 @@ public class MauBinhTests : TableTest
         Assert.Equal("Thua -6 Chi", game.objPlayers[1].txtResult.text);
         Engine.Run(9);
         Assert.True(game.BtnReady.activeSelf);
-        Assert.False(game.objPlayers[0].objPopResult.activeSelf);
+        Assert.False(Shown(game.objPlayers[0].txtResult, game.objPlayers[0].txtMoney));
     }
 
     [Fact]

@@ -41,6 +41,9 @@ public class PhomTests : TableTest
         GamePhom game = Created();
         Assert.Equal(otherName, game.objPlayers[1].txtUserName.text);
         Assert.Same(game.objPlayers[1], game.GetPlayerInRoomBy(1));
+        Assert.False(Shown(game.objLocks));
+        Assert.All(game.objPlayers, p => Assert.False(Shown(p.imgTime, p.objReady, p.objResult)));
+        Assert.False(Shown(game.objPlayers[2].imgAvatar, game.objPlayers[2].objHost));
     }
 
     [Fact]
@@ -262,6 +265,7 @@ public class PhomTests : TableTest
         GamePhom game = Joined();
         Push("PhomLeaveRoom", "OrderPlayer", 0, "Host", 1, "PhomOrderPlayerPrev", 0);
         Assert.True(game.objPlayers[3].IsEmpty);
+        Assert.False(Shown(game.objPlayers[3].txtUserName, game.objPlayers[3].txtUserMoney, game.objPlayers[3].imgAvatar));
         Assert.Null(game.GetPlayerInRoomBy(0));
         Assert.True(game.objPlayers[0].objHost.activeSelf);
         Assert.True(game.btnStart.activeSelf);

@@ -48,6 +48,7 @@ public class TLMNTests : TableTest
         Assert.Equal(otherName, game.players[2].txtName.text);
         Assert.Equal("500.000", game.players[2].txtMoney.text);
         Assert.NotNull(Sent("TLMNJoinRoom"));
+        Assert.False(Shown(game.objLock));
     }
 
     [Fact]

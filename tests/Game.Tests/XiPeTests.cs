@@ -41,7 +41,7 @@ public class XiPeTests : TableTest
     {
         GameXiPe game = Joined(true, false);
         Assert.Equal(new[] { false, false, false, false, true }, game.listPlayer.Select(p => p.objHost.activeInHierarchy));
-        Assert.All(game.listPlayer, p => Assert.False(p.objReady.activeInHierarchy || p.objResult.activeInHierarchy || p.imgChat.gameObject.activeInHierarchy));
+        Assert.All(game.listPlayer, p => Assert.False(p.objReady.activeInHierarchy || p.objResult.activeInHierarchy || p.imgResult.gameObject.activeInHierarchy || p.imgChat.gameObject.activeInHierarchy));
         Assert.False(game.listPlayer[2].txtName.gameObject.activeInHierarchy);
         Assert.False(game.btnTo.activeInHierarchy || game.btnTheo.activeInHierarchy || game.btnNhuongTo.activeInHierarchy);
     }
