@@ -135,6 +135,8 @@ namespace GameStart
             home.objFirstLogin = Make("objFirstLogin", home.gameObject);
             home.objEventQuaviNix = Make("objEventQuaviNix", home.gameObject);
             home.objEventQuaviNixCTV = Make("objEventQuaviNixCTV", home.gameObject);
+            Under(home.objEventQuaviNix, home.imgEvenQuaviNix);
+            Under(home.objEventQuaviNixCTV, home.imgEvenQuaviNixCTV);
             home.textMailUnread = Show(Make<Text>("textMailUnread", Make("mailBadge", home.gameObject)));
             home.eventDayOfWeek = Make<EventDayOfWeek>("EventDayOfWeek", home.gameObject);
             home.eventSpinner = Make<EventSpinner>("EventSpinner", home.gameObject);
@@ -161,6 +163,7 @@ namespace GameStart
             game.objCard = Prefab<CardMauBinh>("Card");
             game.objNotify = Prefab<TextNotify>("Notify").gameObject;
             TableObjects(canvas, out game.prefabSFSResponse, out game.prefabInviteJoinRoom);
+            Under(game.prefabInviteJoinRoom.boxInfoInGame, game.btnKick, game.btnAddFriend, game.btnRemoveFriend);
             game.objChattingController = Show(Make<ChattingController>("Chat", canvas));
             game.objAudience = Make<Audience>("Audience", canvas);
             game.effectBuzz = Make("effectBuzz", canvas);
@@ -193,7 +196,9 @@ namespace GameStart
             SettingControler setting = Show(Make<SettingControler>("Setting", canvas));
             Under(setting.objStetting, setting.bntNum4, setting.btnNum2, setting.btnNum3, setting.btnOk, setting.btnCanel, setting.inputTextMoney, setting.inputTextPass);
             Hide(setting.objStetting);
-            Show(Make<BoxExitController>("BoxExit", canvas)).objBoxExit = game.objBoxExit;
+            BoxExitController exit = Show(Make<BoxExitController>("BoxExit", canvas));
+            exit.objBoxExit = game.objBoxExit;
+            Under(exit.objBoxExit, exit.btnOk, exit.btnCancel);
             game.objBoxExit.transform.localScale = game.objBoxBinhLung.transform.localScale = Vector3.zero;
             Show(game);
             canvas.SetActive(true);
@@ -205,6 +210,7 @@ namespace GameStart
             prefabSFSResponse = Prefab<SFSResponseOutGamePlay>("SFSResponse").gameObject;
             invite = Show(Make<InviteJoinRoomControl>("InviteJoinRoom", canvas));
             invite.boxInfoInGame = Make("boxInfoInGame", invite.gameObject);
+            Under(invite.boxInfoInGame, invite.txtName, invite.txtMoney, invite.imgAvatar);
         }
 
         static void GameTLMN()
@@ -280,6 +286,8 @@ namespace GameStart
             var controller = Make<CaoController>("CaoController", canvas);
             controller.gameCao = game;
             controller.boxLeaveRoom = Make("boxLeaveRoom", canvas);
+            controller.boxInfoPlayer = game.prefabInviteJoinRoom.boxInfoInGame;
+            Under(controller.boxInfoPlayer, controller.btnKick, controller.btnAddFriend);
             Show(controller);
             Lists(game, 5);
             Hide(game.objLocks);

@@ -187,9 +187,11 @@ public class CaoTests : TableTest
     public void TheHostKicksAndAnyoneBefriends()
     {
         GameCao game = Created();
+        Assert.False(Shown(Controller().boxInfoPlayer, Controller().btnKick, Controller().btnAddFriend));
         Controller().ShowBoxInfoPlayer(1);
         Engine.Run(1);
         Assert.Equal(otherName, game.prefabInviteJoinRoom.txtName.text);
+        Assert.True(Shown(Controller().btnKick, Controller().btnAddFriend));
         Assert.True(Controller().btnKick.GetComponent<Button>().interactable);
         Controller().Kick();
         Assert.Equal(other, Sent("PlayerLeaveRoom").GetUtfString("IdUser"));
@@ -197,6 +199,8 @@ public class CaoTests : TableTest
         Assert.Contains(other, Api.Friends[me]);
         Controller().DeleteFriend();
         Assert.DoesNotContain(other, Api.Friends[me]);
+        game.prefabInviteJoinRoom.OnCloseBoxInfoInGame();
+        Assert.False(Shown(game.prefabInviteJoinRoom.txtName, Controller().btnKick));
     }
 
     [Fact]

@@ -56,6 +56,12 @@ public abstract class GameTest : IDisposable
 
     protected static T Find<T>() { return Engine.Find<T>(); }
 
+    /// <summary>Whether any of these objects or components shows on screen.</summary>
+    protected static bool Shown(params UnityEngine.Object[] parts)
+    {
+        return parts.Any(p => (p as GameObject ?? ((Component)p).gameObject).activeInHierarchy);
+    }
+
     protected static void Until(Func<bool> condition, float seconds = 30)
     {
         Assert.True(Engine.RunUntil(condition, seconds), "timed out");
@@ -166,12 +172,6 @@ public abstract class TableTest : GameTest
     {
         Push("SendMoneyToUser", "OrderPlayer", "me", "UserName", otherName, "Money", 25000L);
         Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text == otherName + " đã tặng bạn 25.000");
-    }
-
-    /// <summary>Whether any of these objects or components shows on screen.</summary>
-    protected static bool Shown(params UnityEngine.Object[] parts)
-    {
-        return parts.Any(p => (p as GameObject ?? ((Component)p).gameObject).activeInHierarchy);
     }
 
     /// <summary>The players online fill the invite list.</summary>

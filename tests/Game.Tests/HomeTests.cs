@@ -71,7 +71,7 @@ public class HomeTests : GameTest
         Assert.Equal(1, Sent("EventInGame").GetInt("EventType"));
         Assert.Equal(name, Sent("EventInGame").GetUtfString("UserName"));
         Engine.Run(2);
-        Assert.False(home.objEventQuaviNix.activeSelf);
+        Assert.False(Shown(home.objEventQuaviNix, home.imgEvenQuaviNix));
         Assert.True(home.eventDayOfWeek.gameObject.activeSelf);
         Assert.Equal("2", home.eventDayOfWeek.txtDay.text);
     }
@@ -91,14 +91,14 @@ public class HomeTests : GameTest
     public void ANewPlayerSeesTheCtvBannerUntilClosed()
     {
         OnlyEvents("{\"id\":5,\"ishome\":1,\"gametype\":3,\"gamekey\":\"CTV\",\"image\":\"http://gameapi.example/banner/ctv.png\"}");
-        Home(id);
+        Assert.False(Shown(Home(id).imgEvenQuaviNixCTV));
         HomeSceneController home = NewPlayerHome();
         home.OnClickOkFirstLogin();
         Engine.Run(1);
         Assert.True(home.objEventQuaviNixCTV.activeSelf);
         Assert.False(Global.isNewPlayer);
         home.OnClickCloseEventQuavinixCTV();
-        Assert.False(home.objEventQuaviNixCTV.activeSelf);
+        Assert.False(Shown(home.objEventQuaviNixCTV, home.imgEvenQuaviNixCTV));
     }
 
     [Fact]

@@ -279,12 +279,13 @@ public class MauBinhTests : TableTest
         GameMauBinh game = Created();
         Push("PlayerJoinRoom", "OrderPlayerJoin", 1, "IdPlayerJoin", other);
         Engine.Run(1);
+        Assert.False(Shown(game.btnKick, game.btnAddFriend, game.btnRemoveFriend));
         game.objPlayers[1].ClickBtnAvarta();
         game.ClickBtnAvartar();
         Engine.Run(1);
         Assert.True(game.prefabInviteJoinRoom.boxInfoInGame.activeSelf);
         Assert.Equal(otherName, game.prefabInviteJoinRoom.txtName.text);
-        Assert.True(game.btnKick.activeSelf);
+        Assert.True(Shown(game.btnKick));
         game.ClickBtnKickPlayer();
         Assert.Equal(1, Sent("MauBinhKick").GetInt("IndexKick"));
 
@@ -292,6 +293,8 @@ public class MauBinhTests : TableTest
         Assert.Contains(other, Api.Friends[me]);
         game.ClickBtn_RemoveFriend();
         Assert.DoesNotContain(other, Api.Friends[me]);
+        game.prefabInviteJoinRoom.OnCloseBoxInfoInGame();
+        Assert.False(Shown(game.prefabInviteJoinRoom.txtName, game.prefabInviteJoinRoom.txtMoney, game.prefabInviteJoinRoom.imgAvatar, game.btnKick, game.btnAddFriend));
 
         Invites(game.prefabInviteJoinRoom);
 
@@ -334,6 +337,8 @@ public class MauBinhTests : TableTest
     public void LeavingAsksDuringARoundAndGoesToTheRoomStep()
     {
         GameMauBinh game = Dealt(E1);
+        BoxExitController exit = Find<BoxExitController>();
+        Assert.All(new[] { exit.btnOk, exit.btnCancel }, b => Assert.Same(game.objBoxExit.transform, b.transform.parent));
         game.ShowBoxExit();
         Assert.Equal(Vector3.one, game.objBoxExit.transform.localScale);
         Assert.Null(Sent("MauBinhLeaveRoom"));
