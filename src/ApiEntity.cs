@@ -4,7 +4,7 @@ public class ApiEntity
 {
 	public const string partNerID = "YOUR_PARTNER_ID";
 	
-	public static string BASE_URL = "http://gameapi.example/api/v1/";
+	public static string BASE_URL = "https://gameapi.example/api/v1/";
    
 	public static string POST_BUY_BCOIN_CARD_URL = BASE_URL+"quavinix/payment/card/";
 	public static string POST_CTV = BASE_URL+ "quavinix/user/introduced/"; 
@@ -30,7 +30,7 @@ public class ApiEntity
 	public static string GET_LIST_EVENT = BASE_URL + "quavinix/event";
 	public static string GET_LIST_EVENT_ON_HOME = GET_LIST_EVENT +"?ishome=1";
 	public static string GET_LIST_TOP_MASTER = BASE_URL + "quavinix/rank/level?game=";	
-	public static string GET_LIST_TOP_RICHES = BASE_URL + "/quavinix/rank/money";	
+	public static string GET_LIST_TOP_RICHES = BASE_URL + "quavinix/rank/money";	
 	public static string POST_DELETE_MAIL = BASE_URL + "quavinix/mail/";	
 	public static string POST_READ_MAIL = BASE_URL + "quavinix/mail/read/";
 

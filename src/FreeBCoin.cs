@@ -53,6 +53,9 @@ public class FreeBcoin : MonoBehaviour {
 				#endif
 				
 			}
+		}else{
+			txtMessage.text = "Mất kết nối server, \n vui lòng kiểm tra mạng.";
+			boxFail.SetActive(true);
 		}
 	}
 		

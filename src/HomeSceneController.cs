@@ -71,10 +71,7 @@ public class HomeSceneController : MonoBehaviour
                 {
                     newEvent.GameKey = listEventsJsonArray[i].ToString("gamekey");
                 }
-                else
-                {
-                    newEvent.MoneyEvent = long.Parse(Utility.ConvertStringToLong(listEventsJsonArray[i].ToString("money")));
-                }
+                newEvent.MoneyEvent = long.Parse(Utility.ConvertStringToLong(listEventsJsonArray[i].ToString("money")));
                 eventOnHomes.Add(newEvent);
             }
             StartCoroutine(ShowEvent(0));
@@ -151,7 +148,12 @@ public class HomeSceneController : MonoBehaviour
 						} else {//not valid emage
 							StartCoroutine (ShowEvent (0));
 						}
+					} else {
+						StartCoroutine (ShowEvent (0));
 					}
+                        break;
+                    default:
+                        StartCoroutine(ShowEvent(0));
                         break;
                 }
             }
@@ -376,6 +378,10 @@ public class HomeSceneController : MonoBehaviour
             {
                 textMailUnread.transform.parent.gameObject.SetActive(true);
             }
+            else
+            {
+                textMailUnread.transform.parent.gameObject.SetActive(false);
+            }
             imgAvatarUser.sprite = Utility.GetAvatarGame(int.Parse(json.ToString("avatar")));
             GameConfig.User = new UserModel { IdUser = Global.fbUserId, UserName = json.ToString("name"), CtvId = json.ToString("ctv") };
         }
@@ -427,13 +433,14 @@ public class HomeSceneController : MonoBehaviour
         }
         inputName.text = string.Empty;
         inputMoney.text = string.Empty;
+        moneySend = 0;
     }
     /// <summary>
     /// Sửa số tiền nhập vào
     /// </summary>
     public void OnFinishEditMoney()
     {
-        moneySend = long.Parse(inputMoney.text);
+        moneySend = long.Parse(Utility.ConvertStringToLong(inputMoney.text));
         inputMoney.text = Utility.ConvertMoneyFormat(moneySend);
     }
 

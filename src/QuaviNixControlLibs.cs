@@ -277,10 +277,8 @@ public class QuaviNixControlLibs {
 	{
 		JSON jsData = jsonResult.ToJSON("records");	
 		if (jsonResult.ToJSON("_meta")["status"].ToString() == "SUCCESS") {
-			// The cached profile is replaced with an empty model. The model filled below is a
-			// local one and is not stored in the singleton.
-			getInstance().setUserInformation ( new UserInformationModel());
 			UserInformationModel userInformation = new UserInformationModel ();
+			getInstance().setUserInformation (userInformation);
 			//gán kết quả từ Json vào các tham số
 			userInformation.ExternalID = jsData.ToString ("externalid");
 			userInformation.UserName = jsData.ToString ("name");
@@ -290,15 +288,15 @@ public class QuaviNixControlLibs {
 			
 			JSON[] AccountsInformation;
 			AccountsInformation = jsData.ToArray<JSON>("game");
-			for (int i=0; i>AccountsInformation.Length; i++) {
+			for (int i=0; i<AccountsInformation.Length; i++) {
 				// Each game entry is looked up under the key of its 1-based position: index 0 uses
 				// "1", index 1 uses "2".
 				JSON jsAccountsInformation = (AccountsInformation[i]).ToJSON(((i+1)).ToString());
 				userInformation.GameResult[i].score = jsAccountsInformation.ToInt("score");
 				userInformation.GameResult[i].numberWin = jsAccountsInformation.ToInt("numberofwin");
 				userInformation.GameResult[i].numberLose = jsAccountsInformation.ToInt("numberoflose");
-				userInformation.GameResult[i].numberLose = jsAccountsInformation.ToInt("numberofdraw");
-				userInformation.GameResult[i].numberLose = jsAccountsInformation.ToInt("numberofgiveup");
+				userInformation.GameResult[i].numberDraw = jsAccountsInformation.ToInt("numberofdraw");
+				userInformation.GameResult[i].numberGiveup = jsAccountsInformation.ToInt("numberofgiveup");
 			}
 			callBackGetUserInformationService (true,jsData);
 		} else {
@@ -338,7 +336,7 @@ public class QuaviNixControlLibs {
 				TopMasTermModel.Avatar = arrJSON[i].ToString ("avatar");
 				TopMasTermModel.UserLevel = arrJSON[i].ToInt ("score");
 				TopMasTermModel.UserNumberWins = arrJSON[i].ToInt ("numberofwin");
-				TopMasTermModel.UserNumberLoses = arrJSON[i].ToInt ("numneroflose");
+				TopMasTermModel.UserNumberLoses = arrJSON[i].ToInt ("numberoflose");
 				TopMasTermModel.UserNumberDraws = arrJSON[i].ToInt ("numberofdraw");
 				TopMasTermModel.UserNumberGiveUp = arrJSON[i].ToInt ("numberofgiveup");
 				getInstance().getTopMaster().Add (TopMasTermModel);
@@ -687,7 +685,7 @@ public class QuaviNixControlLibs {
 	public delegate void callBackPostGetBCoinFree (bool isSuccess, JSON json);
 	callBackPostGetBCoinFree callBackPostGetBCoinFreeService;
 	/// <summary>
-	/// The stored callback is invoked only when the status is SUCCESS.
+	/// The stored callback is told whether the status is SUCCESS.
 	/// </summary>
 	public void PostGetBCoinFree (string username, string userID, callBackPostGetBCoinFree callBack)
 	{
@@ -704,6 +702,8 @@ public class QuaviNixControlLibs {
 		JSON jsData = jsonResult.ToJSON ("records");
 		if (jsonResult.ToJSON ("_meta") ["status"].ToString () == "SUCCESS") {
 			callBackPostGetBCoinFreeService (true, jsData);
+		} else {
+			callBackPostGetBCoinFreeService (false, jsData);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in of the game's web API (not rebuilt): run as a program, it serves on 127.0.0.1 at the
-// port given (0 picks a free one), keeping its players in the data file given, until stopped.
+// port given (0 picks a free one), keeping its players in the data file given and writing its
+// certificate to the file given, until stopped.
 using System;
 using System.Threading;
 
@@ -8,7 +9,7 @@ public static class Program
     public static void Main(string[] args)
     {
         var api = new WebApiServer(args.Length > 1 ? args[1] : null);
-        api.Start(args.Length > 0 ? int.Parse(args[0]) : 0);
+        api.Start(int.Parse(args[0]), args[2]);
         Console.WriteLine(api.Url);
         Thread.Sleep(Timeout.Infinite);
     }

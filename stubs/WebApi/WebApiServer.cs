@@ -1,5 +1,6 @@
 // Stand-in of the game's web API (not rebuilt): an HTTP server on 127.0.0.1 that the program
-// reaches through the HTTP proxy setting. It answers the routes of src/ApiEntity.cs in the reply
+// reaches through the proxy settings, answering the API host's HTTPS through CONNECT with a
+// certificate made for the run, which the program trusts through SSL_CERT_FILE. It answers the routes of src/ApiEntity.cs in the reply
 // layout the callers read, {"_meta":{"status":...},"records":...}, from the data it keeps: players,
 // the version record, events from events.json, friends, mail, ranks, the daily gift and the
 // referral code. The card payment (billing) answers unpaid. Any other host gets 200.
@@ -8,7 +9,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
@@ -39,6 +43,16 @@ public class WebApiServer
     public readonly HashSet<string> Failing = new HashSet<string>();
 
     readonly string dataFile;
+    readonly X509Certificate2 certificate = Certificate();
+
+    static X509Certificate2 Certificate()
+    {
+        var request = new CertificateRequest("CN=" + ApiHost, RSA.Create(2048), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+        var names = new SubjectAlternativeNameBuilder();
+        names.AddDnsName(ApiHost);
+        request.CertificateExtensions.Add(names.Build());
+        return request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(30));
+    }
 
     /// <summary>Players, friends and mail are kept in the data file when one is given.</summary>
     public WebApiServer(string dataFile = null)
@@ -66,8 +80,10 @@ public class WebApiServer
         File.WriteAllText(dataFile, data.ToJsonString());
     }
 
-    public void Start(int port)
+    /// <summary>Serves on the port (0 picks a free one), writing the certificate to the file given.</summary>
+    public void Start(int port, string certificateFile)
     {
+        File.WriteAllText(certificateFile, certificate.ExportCertificatePem());
         listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
         Url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
@@ -88,10 +104,20 @@ public class WebApiServer
     void Serve(TcpClient client)
     {
         using (client)
-        using (NetworkStream stream = client.GetStream())
         {
+            Stream stream = client.GetStream();
             var reader = new StreamReader(stream, Encoding.ASCII);
             string[] line = (reader.ReadLine() ?? "").Split(' ');
+            if (line[0] == "CONNECT")
+            {
+                while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n"));
+                var tls = new SslStream(stream);
+                tls.AuthenticateAsServer(certificate);
+                stream = tls;
+                reader = new StreamReader(stream, Encoding.ASCII);
+                line = (reader.ReadLine() ?? "").Split(' ');
+            }
             if (line.Length < 2) return;
             int length = 0;
             string header;
@@ -122,7 +148,7 @@ public class WebApiServer
     string Answer(string method, Uri uri, Dictionary<string, string> form)
     {
         if (uri.Host != ApiHost || !uri.AbsolutePath.StartsWith(ApiPath)) return "OK";
-        // The money rank URL is built with a double slash and "&" in place of "?".
+        // The money rank URL is built with "&" in place of "?".
         string path = uri.AbsolutePath.Substring(ApiPath.Length).Trim('/').Split('&')[0];
         Dictionary<string, string> query = Form(uri.Query.TrimStart('?'));
         string route = method + " " + path;
@@ -204,7 +230,7 @@ public class WebApiServer
         var record = (JsonObject)Players[id].DeepClone();
         record.Remove("game");
         record["countemail"] = Mails.Count(m => (string)m["externalid"] == id && (int)m["isread"] == 0);
-        record["game"] = new JsonArray(Enumerable.Range(1, 5).Select(g => (JsonNode)new JsonObject { [g.ToString()] = GameStats(Players[id], g.ToString()).DeepClone() }).ToArray());
+        record["game"] = new JsonArray(Enumerable.Range(1, 4).Select(g => (JsonNode)new JsonObject { [g.ToString()] = GameStats(Players[id], g.ToString()).DeepClone() }).ToArray());
         return record;
     }
 

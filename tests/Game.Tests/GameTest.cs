@@ -13,7 +13,7 @@ using Xunit;
 
 /// <summary>
 /// Runs the program as the start joins it, against the two stand-ins: one web API stand-in for all
-/// tests (reached through the proxy setting), a fresh engine, game server and PlayerPrefs file per test.
+/// tests (reached through the proxy setting, trusted through test.runsettings' SSL_CERT_FILE), a fresh engine, game server and PlayerPrefs file per test.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -26,7 +26,7 @@ public abstract class GameTest : IDisposable
     static WebApiServer StartApi()
     {
         var api = new WebApiServer();
-        api.Start(0);
+        api.Start(0, Path.GetFullPath(Environment.GetEnvironmentVariable("SSL_CERT_FILE")));
         HttpClient.DefaultProxy = new WebProxy(api.Url);
         return api;
     }

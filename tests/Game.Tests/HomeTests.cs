@@ -34,7 +34,11 @@ public class HomeTests : GameTest
     [Fact]
     public void TheHeaderShowsThePlayer()
     {
+        Api.Players[id]["game"]["1"] = new JsonObject { ["score"] = 5L, ["numberofwin"] = 4, ["numberoflose"] = 3, ["numberofdraw"] = 2, ["numberofgiveup"] = 1 };
         HomeSceneController home = Home(id);
+        UserInformationModel profile = QuaviNixControlLibs.getInstance().getUserInformation();
+        Assert.Equal(name, profile.UserName);
+        Assert.Equal(new[] { 5, 4, 3, 2, 1 }, new[] { profile.GameResult[0].score, profile.GameResult[0].numberWin, profile.GameResult[0].numberLose, profile.GameResult[0].numberDraw, profile.GameResult[0].numberGiveup });
         Assert.Equal(name, home.textUserName.text);
         Assert.Equal("500.000", home.textMoneyUser.text);
         Assert.Equal("1", home.textMailUnread.text);
@@ -74,6 +78,7 @@ public class HomeTests : GameTest
         Assert.False(Shown(home.objEventQuaviNix, home.imgEvenQuaviNix));
         Assert.True(home.eventDayOfWeek.gameObject.activeSelf);
         Assert.Equal("2", home.eventDayOfWeek.txtDay.text);
+        Assert.Equal("20.000", home.eventDayOfWeek.txtMoney.text);
     }
 
     [Theory]
@@ -90,8 +95,11 @@ public class HomeTests : GameTest
     [Fact]
     public void ANewPlayerSeesTheCtvBannerUntilClosed()
     {
-        OnlyEvents("{\"id\":5,\"ishome\":1,\"gametype\":3,\"gamekey\":\"CTV\",\"image\":\"http://gameapi.example/banner/ctv.png\"}");
-        Assert.False(Shown(Home(id).imgEvenQuaviNixCTV));
+        OnlyEvents("{\"id\":5,\"ishome\":1,\"gametype\":3,\"gamekey\":\"CTV\",\"image\":\"http://gameapi.example/banner/ctv.png\"}",
+            "{\"id\":1,\"ishome\":1,\"gametype\":1,\"image\":\"http://gameapi.example/banner/welcome.png\"}");
+        HomeSceneController returning = Home(id);
+        Assert.False(Shown(returning.imgEvenQuaviNixCTV));
+        Assert.True(returning.objEventQuaviNix.activeSelf);
         HomeSceneController home = NewPlayerHome();
         home.OnClickOkFirstLogin();
         Engine.Run(1);
@@ -231,6 +239,7 @@ public class HomeTests : GameTest
         Assert.Equal("Bạn không thể tặng cho chính mình", Confirm(name, "25000"));
         Assert.Equal("Số tiền tặng phải là bội số của 1000", Confirm("friend", "2500"));
         Assert.Equal("Bạn có chắc chắn muốn tặng 25.000 cho friend không?", Confirm("friend", "25000"));
+        home.OnFinishEditMoney();
 
         home.OnClickSubmitSendMoney(box);
         Assert.Equal("friend", Sent("SendMoneyToUser").GetUtfString("OrderPlayer"));
@@ -265,6 +274,11 @@ public class HomeTests : GameTest
         Assert.False(free.boxFail.activeSelf);
 
         free.inputField.text = referrer;
+        Api.Failing.Add("POST quavinix/user/introduced");
+        free.GetFreeBcoin();
+        Assert.True(free.boxFail.activeSelf);
+        free.OnClickCloseBoxFail();
+        Api.Failing.Clear();
         free.GetFreeBcoin();
         Assert.Equal(referrer, free.GetComponentInChildren<BoxSuccesCTV>().txtUsername.text);
         Assert.Equal(referrerId, Sent("QuaviNixCTVID").GetUtfString("IdUser"));
