@@ -346,7 +346,8 @@ public class PhomMyPlayer : PhomPlayer
 
         for (int i = 0; i < cardSends.Count; i++)
         {
-            for (int j = 0; j < gamePhom.PlayerPlayings.Count; j++)
+            bool isSent = false;
+            for (int j = 0; j < gamePhom.PlayerPlayings.Count && !isSent; j++)
             {
                 // Cards are only added to other players' melds, never this player's own.
                 if (gamePhom.PlayerPlayings[j].Order != Order)
@@ -359,8 +360,6 @@ public class PhomMyPlayer : PhomPlayer
                         hand.SortById();
                         if (hand.IsPhom())
                         {
-                            // Null when the card is no longer in hand, such as when it was placed
-                            // on an earlier pass.
                             PhomCard phomCard = GetCardInHandBy(cardSends[i].id);
                             float xCard = 0;
                             float yCard = 0;
@@ -376,9 +375,8 @@ public class PhomMyPlayer : PhomPlayer
                             cardInHands.Cards.Remove(phomCard);
                             ChangePositionCard(gamePhom.PlayerPlayings[j].Phoms[k].Cards, DISTANCE_CARD_SMALL);
                             ChangePositionCard(CardInHands.Cards, DISTANCE_CARD_NORMAL);
-                            // Break stops after the first matching meld of this player, but the
-                            // outer loop goes on, so the same card may be sent again to another
-                            // player's meld.
+                            // The card goes to the first meld it completes, of whichever player.
+                            isSent = true;
                             break;
                         }
                     }

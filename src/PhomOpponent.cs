@@ -237,7 +237,8 @@ public class PhomOpponent : PhomPlayer
     {
         for (int i = 0; i < cardSends.Count; i++)
         {
-            for (int j = 0; j < gamePhom.PlayerPlayings.Count; j++)
+            bool isSent = false;
+            for (int j = 0; j < gamePhom.PlayerPlayings.Count && !isSent; j++)
             {
                 if (gamePhom.PlayerPlayings[j].Order != Order)
                 {
@@ -269,6 +270,7 @@ public class PhomOpponent : PhomPlayer
                             gamePhom.PlayerPlayings[j].Phoms[k].SortById();
                             ChangePositionCard(gamePhom.PlayerPlayings[j].Phoms[k].Cards, DISTANCE_CARD_SMALL);
                             gamePhom.cardOnTables.Add(phomCard);
+                            isSent = true;
                             break;
                         }
                     }

@@ -34,7 +34,7 @@ public class PhomRequest : MonoBehaviour {
         _objSend.PutInt("Time", time);
         _objSend.PutUtfString("Password", password);
         _objSend.PutInt("MaxMember", maxMember);
-        SmartFoxConnection.SendReadyMsg(_objSend, "PhomReady");
+        SmartFoxConnection.SendReadyMsg(_objSend, "PhomSetting");
     }
 
     /// <summary>

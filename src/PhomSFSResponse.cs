@@ -307,8 +307,8 @@ public class PhomSFSResponse : SFSResponse {
                     game.OrderHost = hostOrder;
                 }
                 // Outside a started game, permission follows the host. During play, the
-                // previous-player order is replaced with the server's value only when it pointed
-                // at the leaving seat.
+                // previous-player and first-go orders are replaced with the server's values only
+                // when they pointed at the leaving seat.
                 if (GamePhom.gameState != GameState.Started) {
                     game.SetPermision(GamePhom.myOrder == game.OrderHost);
                 }
@@ -318,7 +318,7 @@ public class PhomSFSResponse : SFSResponse {
                         game.OrderPlayerPrev = orderPlayerPrev2;
                     }
                     if (orderLeave == game.OrderFirstGo) {
-                        game.OrderFirstGo = orderLeave;
+                        game.OrderFirstGo = dataObj.GetInt("PhomOrderFirstGo");
                     }
                 }
                 break;

@@ -191,10 +191,15 @@ public class TLMNCardEventHandler : MonoBehaviour, IBeginDragHandler, IEndDragHa
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        // A release that ends a drag is not also treated as a tap.
+        // A release that ends a drag is not also treated as a tap; a held card released unmoved
+        // gets no end of drag, so its drag ends here.
         if (!isDrag)
         {
             OnClickHandler();
+        }
+        else if (!eventData.dragging)
+        {
+            OnEndDrag(eventData);
         }
         isPointerDown = false;
     }

@@ -4,7 +4,7 @@ namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour { }
 
-    public class PointerEventData { }
+    public class PointerEventData { public bool dragging; }
 
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler { void OnDrag(PointerEventData eventData); }

@@ -211,6 +211,26 @@ public class PhomTests : TableTest
     }
 
     [Fact]
+    public void ASentCardGoesOnlyToTheFirstMeldItCompletes()
+    {
+        GamePhom game = Created();
+        Push("PlayerJoinRoom", "OrderPlayerJoin", 2, "IdPlayerJoin", NewPlayer(UniqueName("t")));
+        Engine.Run(1);
+        Push("PhomStart", "Success", true, "PhomOrderFirstGo", 0, "IdCard", MyCards, "Order", new[] { 0, 1, 2 });
+        Push("PhomDealCard");
+        Engine.Run(1.5f);
+        Push("PhomShowPhom", "OrderPlayer", 0, "Success", true, "PhomNPhom", 1, "IdCard0", new[] { 16, 20, 24 });
+        Push("PhomShowPhom", "OrderPlayer", 1, "Success", true, "PhomNPhom", 1, "IdCard0", new[] { 28, 32, 36 });
+        Push("PhomShowPhom", "OrderPlayer", 2, "Success", true, "PhomNPhom", 2, "IdCard0", new[] { 41, 42, 43 }, "IdCard1", new[] { 13, 14, 15 });
+        Push("PhomSendCard", "OrderPlayer", 0, "Success", true, "IdCard", new[] { 40 });
+        Assert.Equal(new[] { 28, 32, 36, 40 }, Ids(game.GetPlayerInRoomBy(1).Phoms[0].Cards));
+        Assert.Equal(new[] { 41, 42, 43 }, Ids(game.GetPlayerInRoomBy(2).Phoms[0].Cards));
+        Push("PhomSendCard", "OrderPlayer", 1, "Success", true, "IdCard", new[] { 12 });
+        Assert.Equal(new[] { 12, 16, 20, 24 }, Ids(Me(game).Phoms[0].Cards));
+        Assert.Equal(new[] { 13, 14, 15 }, Ids(game.GetPlayerInRoomBy(2).Phoms[1].Cards));
+    }
+
+    [Fact]
     public void TheEndShowsBurntRanksScoresAndMoneyThenResets()
     {
         GamePhom game = Started();

@@ -137,10 +137,19 @@ public class TLMNTests : TableTest
         Assert.True(game.shadowCard.gameObject.activeSelf);
         Engine.MousePosition = card.transform.parent.position + game.SavePosition[2];
         handler.OnDrag(new PointerEventData());
+        handler.OnPointerUp(new PointerEventData { dragging = true });
         handler.OnEndDrag(new PointerEventData());
         Assert.Equal(new[] { 5, 20, 0, 51 }, game.players[0].Cards.Select(c => c.Id));
         Assert.Equal(game.SavePosition[2], card.rect.localPosition);
         Assert.False(game.shadowCard.gameObject.activeSelf);
+
+        handler.OnPointerDown(new PointerEventData());
+        Engine.Run(1.2f);
+        handler.OnPointerUp(new PointerEventData());
+        Assert.Equal(game.SavePosition[2], card.rect.localPosition);
+        Assert.False(game.shadowCard.gameObject.activeSelf);
+        Tap(card);
+        Assert.Equal(TLMNCardState.OnHand, card.State);
     }
 
     [Fact]
