@@ -26,7 +26,7 @@ public class ChatText : MonoBehaviour {
 		if (n * sizeCharWidth > sizeWidth) {
 				imgBackGroud.rectTransform.sizeDelta = new Vector2 (sizeWidth, sizeCharHeight * (((n) * (sizeCharWidth)) / (sizeWidth) + 1));
 		} else {
-			int width = (int)sizeCharWidth * n;
+			int width = (int)(sizeCharWidth * n);
 			imgBackGroud.rectTransform.sizeDelta = new Vector2 (width , sizeCharHeight);
 		}
 			

@@ -431,12 +431,12 @@ public class GameMauBinh : GameManager
 					if (type2 == RulesMauBinh.TypeLimbs.FOUR_KIND || type2 == RulesMauBinh.TypeLimbs.STRAIGHT_FLUSH)
 					{
 						NoticeManager.instance.ShowEffect(Utility.TypeEffectNoti.HIGH_LIGHT,
-							imgLimbs1.transform.position, imgLimbs2.gameObject, false, 4);
+							imgLimbs2.transform.position, imgLimbs2.gameObject, false, 4);
 					}
 					if (type3 == RulesMauBinh.TypeLimbs.FOUR_KIND || type3 == RulesMauBinh.TypeLimbs.STRAIGHT_FLUSH)
 					{
 						NoticeManager.instance.ShowEffect(Utility.TypeEffectNoti.HIGH_LIGHT,
-							imgLimbs1.transform.position, imgLimbs3.gameObject, false, 4);
+							imgLimbs3.transform.position, imgLimbs3.gameObject, false, 4);
 					}
 				}
 				else

@@ -826,7 +826,7 @@ public class RulesMauBinh {
 
 	public static bool isCheckWinAll(CardMauBinh[] _cardPlayer1, CardMauBinh[] _cardPlayer2) {
 		for (int i = 3; i > 0; i--) {
-			if(CompairPlayerCard(LimbsCard(_cardPlayer1,i),LimbsCard(_cardPlayer2,i)) != 1) {
+			if(CompareLimbs(LimbsCard(_cardPlayer1,i),LimbsCard(_cardPlayer2,i)) != 1) {
 				return false;
 			}
 		}

@@ -20,9 +20,7 @@ public class SettingControler : MonoBehaviour {
 
 	//click ok
 	public void ClickBtnOk() {
-		// int.Parse throws on empty or non-numeric input and also limits the stake to the int
-		// range.
-		long money = int.Parse (inputTextMoney.text);
+		long money = long.Parse (Utility.ConvertStringToLong (inputTextMoney.text));
 		string password = inputTextPass.text;
 		SendMessageSFS.SendSetting (money, password,numPlayer);
 		ClickBtnCancel ();

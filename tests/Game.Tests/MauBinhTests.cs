@@ -184,6 +184,15 @@ public class MauBinhTests : TableTest
     }
 
     [Fact]
+    public void AutoArrangeLeadsWithAStraightWhoseRepeatedRanksAreCut()
+    {
+        int[] cards = { 11, 27, 42, 16, 36, 30, 50, 31, 20, 37, 35, 26, 4 };
+        Dealt(cards).ClickBtnAI();
+        AValidSplitOf(cards);
+        Assert.Equal(RulesMauBinh.TypeLimbs.STRAIGHT, RulesMauBinh.CheckLimbsCard(RulesMauBinh.LimbsCard(GameMauBinh.arrCard, 1)));
+    }
+
+    [Fact]
     public void AutoArrangeGivesAValidSplitOfAnyHand()
     {
         GameMauBinh game = Dealt(E1);
@@ -317,6 +326,9 @@ public class MauBinhTests : TableTest
         Assert.Equal(5000, Sent("MauBinh_Setting").GetLong("Money"));
         Assert.Equal("pw", Sent("MauBinh_Setting").GetUtfString("Password"));
         Assert.Equal(3, Sent("MauBinh_Setting").GetInt("MaxMember"));
+        setting.inputTextMoney.text = "5000000000";
+        setting.ClickBtnOk();
+        Assert.Equal(5000000000, Sent("MauBinh_Setting").GetLong("Money"));
 
         Push("SettingRoom", "IndexLock", new[] { 2 }, "Money", 5000L, "ChiAt", true, "IsGetRoomSetting", false);
         Assert.Contains(Engine.FindAll<SFSResponseOutGamePlay>(), p => p.txtMessage.text.StartsWith("Tiền cược: 5.000"));

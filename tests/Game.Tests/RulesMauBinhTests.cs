@@ -55,4 +55,13 @@ public class RulesMauBinhTests
         Assert.Equal(6, CompairPlayerCard(Cards(0, 2, 4, 6, 8, 10, 12, 14, 16, 18, 20, 22, 49), Cards(E1)));
         Assert.Equal(0, CompairPlayerCard(Cards(E2), Cards(E2)));
     }
+
+    [Fact]
+    public void WinningAllThreeRowsIsToldRowByRow()
+    {
+        CardMauBinh[] lower = Cards(8, 9, 21, 22, 40, 14, 28, 36, 41, 48, 10, 17, 27);
+        Assert.True(isCheckWinAll(Cards(E1), lower));
+        Assert.False(isCheckWinAll(lower, Cards(E1)));
+        Assert.False(isCheckWinAll(Cards(E1), Cards(E3)));
+    }
 }
