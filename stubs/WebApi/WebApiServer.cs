@@ -1,6 +1,7 @@
 // Stand-in of the game's web API (not rebuilt): an HTTP server on 127.0.0.1 that the program
 // reaches through the proxy settings, answering the API host's HTTPS through CONNECT with a
-// certificate made for the run, which the program trusts through SSL_CERT_FILE. It answers the routes of src/ApiEntity.cs in the reply
+// certificate made for the run, which the program trusts through SSL_CERT_FILE; the API answers
+// over HTTPS only. It answers the routes of src/ApiEntity.cs in the reply
 // layout the callers read, {"_meta":{"status":...},"records":...}, from the data it keeps: players,
 // the version record, events from events.json, friends, mail, ranks, the daily gift and the
 // referral code. The card payment (billing) answers unpaid. Any other host gets 200.
@@ -125,7 +126,7 @@ public class WebApiServer
                 if (header.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(header.Substring(15).Trim());
             var body = new char[length];
             for (int read = 0; read < length;) read += reader.Read(body, read, length - read);
-            var uri = new Uri(line[1].StartsWith("/") ? "http://" + ApiHost + line[1] : line[1]);
+            var uri = new Uri(line[1].StartsWith("/") ? "https://" + ApiHost + line[1] : line[1]);
             string reply;
             lock (gate)
             {
@@ -147,7 +148,7 @@ public class WebApiServer
 
     string Answer(string method, Uri uri, Dictionary<string, string> form)
     {
-        if (uri.Host != ApiHost || !uri.AbsolutePath.StartsWith(ApiPath)) return "OK";
+        if (uri.Scheme != "https" || uri.Host != ApiHost || !uri.AbsolutePath.StartsWith(ApiPath)) return "OK";
         // The money rank URL is built with "&" in place of "?".
         string path = uri.AbsolutePath.Substring(ApiPath.Length).Trim('/').Split('&')[0];
         Dictionary<string, string> query = Form(uri.Query.TrimStart('?'));
