@@ -61,7 +61,7 @@ public class CaoController : MonoBehaviour {
         else
         {
             this.boxLeaveRoom.transform.localPosition = new Vector3();
-            this.boxLeaveRoom.transform.localScale = new Vector3(); ;
+            this.boxLeaveRoom.transform.localScale = new Vector3(1, 1, 1); ;
             iTween.ScaleTo(this.boxLeaveRoom, new Vector3(0, 0, 0), 1);
             NoticeManager.instance.HideObj(this.boxLeaveRoom, 1);
         }      
