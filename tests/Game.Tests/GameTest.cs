@@ -13,7 +13,8 @@ using Xunit;
 
 /// <summary>
 /// Runs the program as the start joins it, against the two stand-ins: one web API stand-in for all
-/// tests (reached through the proxy setting, trusted through test.runsettings' SSL_CERT_FILE), a fresh engine, game server and PlayerPrefs file per test.
+/// tests (reached through the proxy setting, trusted through test.runsettings' SSL_CERT_FILE), a fresh
+/// engine, game server and PlayerPrefs file per test.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
