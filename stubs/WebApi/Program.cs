@@ -8,7 +8,7 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        var api = new WebApiServer(args.Length > 1 ? args[1] : null);
+        var api = new WebApiServer(args[1]);
         api.Start(int.Parse(args[0]), args[2]);
         Console.WriteLine(api.Url);
         Thread.Sleep(Timeout.Infinite);
