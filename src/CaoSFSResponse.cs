@@ -158,8 +158,7 @@ public class CaoSFSResponse : SFSResponse
             case "SendMoneyToUser":
                 GameObject sendMoney = Object.Instantiate(gameController.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                 sendMoney.transform.SetParent(gameController.transform.parent, false);
-                SFSObject sa2 = (SFSObject)dataObj;
-                sendMoney.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney(sa2);
+                sendMoney.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney((SFSObject)dataObj);
                 break;
             case "PlayerChatting":
                 int chatType = dataObj.GetInt("ChatType");
@@ -186,8 +185,7 @@ public class CaoSFSResponse : SFSResponse
                 }
                 break;
             case "QuaviNixUserOnline":
-                SFSObject sa3 = (SFSObject)dataObj;
-                gameController.prefabInviteJoinRoom.ResponseGetUserOnline(sa3);
+                gameController.prefabInviteJoinRoom.ResponseGetUserOnline((SFSObject)dataObj);
                 break;
             case "BPlayerBuzz":
                 gameController.caoAlertController.AlertBuzz();

@@ -252,8 +252,7 @@ public class CatteSFSResponse : SFSResponse
             case "SendMoneyToUser":
                 GameObject obj1 = UnityEngine.Object.Instantiate(mInstance.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                 obj1.transform.SetParent(mInstance.transform.parent, false);
-                SFSObject dat1 = dataObj as SFSObject;
-                obj1.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney(dat1);
+                obj1.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney(dataObj as SFSObject);
                 break;
 
             case "PlayerChatting":
@@ -281,8 +280,7 @@ public class CatteSFSResponse : SFSResponse
                 }
                 break;
             case "QuaviNixUserOnline":
-                SFSObject dat11 = dataObj as SFSObject;
-                mInstance.prefabInviteJoinRoom.ResponseGetUserOnline(dat11);
+                mInstance.prefabInviteJoinRoom.ResponseGetUserOnline(dataObj as SFSObject);
                 break;
             case "BPlayerBuzz":
                 mInstance.catteAlertController.AlertBuzz();

@@ -75,8 +75,7 @@ internal class MauBinhSFSResponse:SFSResponse{
 		case "SendMoneyToUser":
 			GameObject objSendMoney = (GameObject)Object.Instantiate (mauBinh.prefabSFSResponse, new Vector3 (0, 0, 0), Quaternion.identity);
 			objSendMoney.transform.SetParent (mauBinh.transform.parent, false);
-			SFSObject objCommingSendMoney = (SFSObject)dataObj;
-			objSendMoney.GetComponent<SFSResponseOutGamePlay> ().GetResponseRecieveMoney (objCommingSendMoney);
+			objSendMoney.GetComponent<SFSResponseOutGamePlay> ().GetResponseRecieveMoney ((SFSObject)dataObj);
 			break;
 		case "PlayerChatting":
 			int typeChat=dataObj.GetInt("ChatType"); 
@@ -99,8 +98,7 @@ internal class MauBinhSFSResponse:SFSResponse{
 			}
 			break;
 		case "QuaviNixUserOnline":
-			SFSObject objUser = (SFSObject)dataObj;
-			mauBinh.prefabInviteJoinRoom.ResponseGetUserOnline(objUser);
+			mauBinh.prefabInviteJoinRoom.ResponseGetUserOnline((SFSObject)dataObj);
 			break;
 		case "MauBinhStatePlayer":
 			int[] orders2=dataObj.GetIntArray("Order");

@@ -261,8 +261,7 @@ public class PhomSFSResponse : SFSResponse {
             case "SendMoneyToUser":
                 GameObject phomResponse2 = UnityEngine.Object.Instantiate(game.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                 phomResponse2.transform.SetParent(game.transform.parent, false);
-                SFSObject dataObj1 = (SFSObject)dataObj;
-                phomResponse2.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney(dataObj1);
+                phomResponse2.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney((SFSObject)dataObj);
                 break;
             case "PlayerChatting":
                 int chatType = dataObj.GetInt("ChatType");
@@ -286,8 +285,7 @@ public class PhomSFSResponse : SFSResponse {
                 }
                 break;
             case "QuaviNixUserOnline":
-                SFSObject dataObj2 = (SFSObject)dataObj;
-                game.prefabInviteJoinRoom.ResponseGetUserOnline(dataObj2);
+                game.prefabInviteJoinRoom.ResponseGetUserOnline((SFSObject)dataObj);
                 break;
             case "PhomLeaveRoom":
                 int orderLeave = dataObj.GetInt("OrderPlayer");

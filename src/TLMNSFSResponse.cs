@@ -358,8 +358,7 @@ public class TLMNSFSResponse : SFSResponse
 		case "SendMoneyToUser":
 			GameObject sfsResponseMoney = Object.Instantiate (GameTLMN.instance.prefabSFSResponse, new Vector3 (0f, 0f, 0f), Quaternion.identity) as GameObject;
 			sfsResponseMoney.transform.SetParent (GameTLMN.instance.transform.parent, false);
-			SFSObject obj1 = (SFSObject)dataObj;
-			sfsResponseMoney.GetComponent<SFSResponseOutGamePlay> ().GetResponseRecieveMoney (obj1);
+			sfsResponseMoney.GetComponent<SFSResponseOutGamePlay> ().GetResponseRecieveMoney ((SFSObject)dataObj);
 			break;
 		#endregion
 
@@ -390,8 +389,7 @@ public class TLMNSFSResponse : SFSResponse
 
 		#region QuaviNixUserOnline
 		case "QuaviNixUserOnline":
-			SFSObject obj11 = (SFSObject)dataObj;
-			GameTLMN.instance.prefabInviteJoinRoom.ResponseGetUserOnline (obj11);
+			GameTLMN.instance.prefabInviteJoinRoom.ResponseGetUserOnline ((SFSObject)dataObj);
 			break;
 		#endregion
 

@@ -146,8 +146,7 @@ public class TaiXiuSFSResponse : SFSResponse {
                 responseObj.transform.SetParent(gameTX.transform.parent,false);
                 // The cast assumes the concrete SFSObject type; any other ISFSObject
                 // implementation would throw here.
-                Sfs2X.Entities.Data.SFSObject tdata = (Sfs2X.Entities.Data.SFSObject)dataObj;   
-                responseObj.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney(tdata);
+                responseObj.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney((SFSObject)dataObj);
                 break;
             }
                 
