@@ -1,11 +1,9 @@
 using UnityEngine;
 using Sfs2X.Entities.Data;
-using System.Collections.Generic;
 using Assets.Scripts.MultiGame;
 using Sfs2X.Entities;
 public class TLMNSFSResponse : SFSResponse
 {
-	static Dictionary<string, int> agr;
 	public TLMNSFSResponse ()
 	{
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 using UnityEngine.UI;
 /// <summary>
@@ -7,7 +6,6 @@ using UnityEngine.UI;
 /// </summary>
 public class TaiXiuSFSResponse : SFSResponse {
     
-    static Dictionary<string,int> ags;
     public TaiXiuSFSResponse()
     {
     }

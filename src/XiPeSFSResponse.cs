@@ -1,11 +1,8 @@
 using UnityEngine;
-using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 
 public class XiPeSFSResponse : SFSResponse
 {
-
-    private static Dictionary<string, int> agt;
 
     public override void ExcuteCMD(ISFSObject dataObj, string cmd, GameManager gameManager)
     {
