@@ -124,8 +124,7 @@ public class XiPeSFSResponse : SFSResponse
             case "SendMoneyToUser": {
                 GameObject goSFS = Object.Instantiate(phieuGameManager.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                 goSFS.transform.SetParent(phieuGameManager.transform.parent, false);
-                SFSObject data = (SFSObject) dataObj;
-                goSFS.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney(data);
+                goSFS.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney((SFSObject) dataObj);
                 break;
             }
             case "PlayerChatting":
@@ -148,10 +147,8 @@ public class XiPeSFSResponse : SFSResponse
                         break;
                 }
                 break;
-            case "QuaviNixUserOnline": {
-                SFSObject data = (SFSObject) dataObj;
-                phieuGameManager.prefabInviteJoinRoom.ResponseGetUserOnline(data);
-            }
+            case "QuaviNixUserOnline":
+                phieuGameManager.prefabInviteJoinRoom.ResponseGetUserOnline((SFSObject) dataObj);
                 break;
             // These cases only read or ignore their data so the messages are consumed without
             // effect.
