@@ -22,7 +22,7 @@ public class BoxTo : MonoBehaviour {
         long a = _money / 1000;
         for (int i = 0; i < (numberChip - 1); i++)
         {
-            long mod = (long)(a % 10);
+            long mod = a % 10;
             if (mod != 0)
             {
                 MoneyTo money = Instantiate(pfMoneyTo) as MoneyTo;

@@ -301,7 +301,7 @@ public class CattePlayer : MonoBehaviour
 	{
 		// Runs every 0.02 s from StartTimeToThink, so the fill empties in RoomTime seconds: with
 		// RoomTime 15, that is 750 ticks of about 0.0013 each.
-		this.imgTime.fillAmount -= 0.02f / ((float)GameConfig.RoomTime);
+		this.imgTime.fillAmount -= 0.02f / GameConfig.RoomTime;
 	}
 	
 	public virtual void SetPlayer(string _idUser, int _order){
@@ -353,13 +353,13 @@ public class CattePlayer : MonoBehaviour
 	{
 		if(win)
 		{
-			txtWinLose.text = ("Thắng");
+			txtWinLose.text = "Thắng";
 			txtMoneyWinLose.text = ("+" + moneyWinLose.ToString());
 
 			//play effect money win
-			NoticeManager.instance.ShowEffect(3,base.transform.position,false,2.0f);
+			NoticeManager.instance.ShowEffect(3,transform.position,false,2.0f);
 		}else {
-			txtWinLose.text = ("Thua");
+			txtWinLose.text = "Thua";
 			txtMoneyWinLose.text = ("-" + moneyWinLose.ToString());
 		}
 		objWinLose.SetActive(true);

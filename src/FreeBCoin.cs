@@ -36,7 +36,7 @@ public class FreeBcoin : MonoBehaviour {
 	{
 		if(success){
 			if((bool) json ["success"]){
-				Debug .Log ((string) "success");
+				Debug .Log ("success");
 				GameObject obj  = Instantiate (boxSuccess, Vector3.zero, Quaternion.identity) as GameObject;
 				obj.transform.parent = this.gameObject.transform;
 				obj.transform.localScale =Vector3.one;

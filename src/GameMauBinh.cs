@@ -252,7 +252,7 @@ public class GameMauBinh : GameManager
 		// bar to full width.
 		while (timeThink > 0)
 		{
-			objTimeDown.rectTransform.localScale = new Vector3((float)timeThink/(float)maxTime, 1, 1);
+			objTimeDown.rectTransform.localScale = new Vector3((float)timeThink/maxTime, 1, 1);
 			yield return new WaitForSeconds(0.1f);
 			timeThink--;
 		}

@@ -13,8 +13,8 @@ public class XiPeCard : Card {
             Id = value;
             // Integer division and modulo split the id into rank and suit, e.g. id 29 gives Number
             // 7 and Suite 1.
-            Number = (Id / (int)4);
-            Suite = Id % (int)4;
+            Number = Id / 4;
+            Suite = Id % 4;
         }
     }
     public void SetImageCard() {
