@@ -599,43 +599,43 @@ public class AIMauBinh  {
 	/// </summary>
 	static List<CardMauBinh[]> SearchStraight(CardMauBinh[] _cards)
 	{
-		List<CardMauBinh[]> _lstStraightPHASESEND=new List<CardMauBinh[]>();
+		List<CardMauBinh[]> _lstStraights=new List<CardMauBinh[]>();
 		_cards=ArrangeCard(_cards);
-		int _suanse=0;
+		int _start=0;
 		for(int i=1;i<_cards.Length;i++)
 		{
 			if(_cards[i - 1].NumberCard!=0)
 			{
 				if(_cards[i - 1].NumberCard-_cards[i].NumberCard>1)
 				{
-					if(_cards[_suanse].NumberCard-_cards[i-1].NumberCard>=4)
+					if(_cards[_start].NumberCard-_cards[i-1].NumberCard>=4)
 					{
-						CardMauBinh[] _temp=new CardMauBinh[i-_suanse];
+						CardMauBinh[] _temp=new CardMauBinh[i-_start];
 						for(int j=0;j<_temp.Length;j++)
 						{
-							_temp[j]=_cards[j+_suanse];
+							_temp[j]=_cards[j+_start];
 						}
-						_lstStraightPHASESEND.Add(_temp);
+						_lstStraights.Add(_temp);
 					}
-					else if(_cards[_suanse].NumberCard==0)
+					else if(_cards[_start].NumberCard==0)
 					{
-						if(_cards[_suanse].NumberCard-_cards[i-1].NumberCard> -10)
+						if(_cards[_start].NumberCard-_cards[i-1].NumberCard> -10)
 						{
-							CardMauBinh[] _temp=new CardMauBinh[i-_suanse];
+							CardMauBinh[] _temp=new CardMauBinh[i-_start];
 							for(int j=0;j<_temp.Length;j++)
 							{
-								_temp[j]=_cards[j+_suanse];
+								_temp[j]=_cards[j+_start];
 							}
-							_lstStraightPHASESEND.Add(_temp);
+							_lstStraights.Add(_temp);
 						}
 					}
-					_suanse=i;
+					_start=i;
 				}
 			}
 			else if(_cards[i].NumberCard!=0)
 			{
 				if(13-_cards[i].NumberCard>1)
-					_suanse=i;
+					_start=i;
 			}
 			if(i==_cards.Length-1)
 			{
@@ -645,10 +645,10 @@ public class AIMauBinh  {
 				{
 					if(_cards[0].NumberCard==0)
 					{
-						if(_cards[_suanse].NumberCard>=4)
+						if(_cards[_start].NumberCard>=4)
 						{
 							List<CardMauBinh> _lstTemp=new List<CardMauBinh>();
-							for(int j=_suanse;j<_cards.Length;j++)
+							for(int j=_start;j<_cards.Length;j++)
 							{
 								_lstTemp.Add(_cards[j]);
 							}
@@ -663,28 +663,28 @@ public class AIMauBinh  {
 									break;
 								}
 							}
-							_lstStraightPHASESEND.Add(ConvertArrCard(_lstTemp));
+							_lstStraights.Add(ConvertArrCard(_lstTemp));
 
 						}
 							 
 					}
 				}
-				else if(_cards[_suanse].NumberCard-_cards[i].NumberCard>=4||_cards[_suanse].NumberCard==0&&_cards[i].NumberCard!=0&&_cards[i].NumberCard<10)
+				else if(_cards[_start].NumberCard-_cards[i].NumberCard>=4||_cards[_start].NumberCard==0&&_cards[i].NumberCard!=0&&_cards[i].NumberCard<10)
 				{
-					CardMauBinh[] _temp=new CardMauBinh[i-_suanse+1];
+					CardMauBinh[] _temp=new CardMauBinh[i-_start+1];
 					for(int j=0;j<_temp.Length;j++)
 					{
-						_temp[j]=_cards[j+_suanse];
+						_temp[j]=_cards[j+_start];
 					}
-					_lstStraightPHASESEND.Add(_temp);
+					_lstStraights.Add(_temp);
 				}
 			}
 
 		}
-		if(_lstStraightPHASESEND.Count>0)
+		if(_lstStraights.Count>0)
 		{
 			
-			return _lstStraightPHASESEND;
+			return _lstStraights;
 
 		}
 		return null;

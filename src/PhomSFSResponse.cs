@@ -231,15 +231,15 @@ public class PhomSFSResponse : SFSResponse {
                 game.ShowU(playerOrders1, money1, orderPlayerU, phomIsDen, orderPlayerDen);
                 break;
             case "SettingRoom":
-                GameObject phomResponse4 = UnityEngine.Object.Instantiate(game.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
-                phomResponse4.transform.SetParent(game.transform.parent, false);
+                GameObject alertSettingRoom = UnityEngine.Object.Instantiate(game.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                alertSettingRoom.transform.SetParent(game.transform.parent, false);
                 // The out-of-game handler takes a concrete SFSObject, so the payload must be one
                 // for this cast to succeed.
-                SFSObject dataObj4 = (SFSObject)dataObj;
-                phomResponse4.GetComponent<SFSResponseOutGamePlay>().ShowSettingRoom(GameConfig.GameKind, dataObj4);
-                int[] indexLocks = dataObj4.GetIntArray("IndexLock");
-                int time = dataObj4.GetInt("Time");
-                long _money = dataObj4.GetLong("Money");
+                SFSObject roomSetting = (SFSObject)dataObj;
+                alertSettingRoom.GetComponent<SFSResponseOutGamePlay>().ShowSettingRoom(GameConfig.GameKind, roomSetting);
+                int[] indexLocks = roomSetting.GetIntArray("IndexLock");
+                int time = roomSetting.GetInt("Time");
+                long _money = roomSetting.GetLong("Money");
                 // These comparisons read the current room state, so they must run before
                 // SetLockRoom and SetRoom overwrite it. Otherwise no change alert fires.
                 if (game.countLock != indexLocks.Length) {
@@ -259,9 +259,9 @@ public class PhomSFSResponse : SFSResponse {
                 game.SetPermision(GamePhom.myOrder == game.OrderHost);
                 break;
             case "SendMoneyToUser":
-                GameObject phomResponse2 = UnityEngine.Object.Instantiate(game.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
-                phomResponse2.transform.SetParent(game.transform.parent, false);
-                phomResponse2.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney((SFSObject)dataObj);
+                GameObject sendMoney = UnityEngine.Object.Instantiate(game.prefabSFSResponse, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                sendMoney.transform.SetParent(game.transform.parent, false);
+                sendMoney.GetComponent<SFSResponseOutGamePlay>().GetResponseRecieveMoney((SFSObject)dataObj);
                 break;
             case "PlayerChatting":
                 int chatType = dataObj.GetInt("ChatType");
