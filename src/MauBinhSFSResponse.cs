@@ -1,12 +1,10 @@
 using Sfs2X.Entities.Data;
 using UnityEngine;
-using System.Collections.Generic;
 /// <summary>
 /// Sends each SmartFox extension command for this table to the GameMauBinh manager, which the cast
 /// assumes gameManager to be.
 /// </summary>
 internal class MauBinhSFSResponse:SFSResponse{
-	static Dictionary<string,int> ago;
 	public override void ExcuteCMD(ISFSObject dataObj,string cmd,GameManager gameManager){
 		this.gameManager = gameManager;
 		GameMauBinh mauBinh=(GameMauBinh)gameManager;

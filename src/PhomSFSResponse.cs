@@ -8,8 +8,6 @@ using UnityEngine;
 /// falls through the switch and is ignored.
 /// </summary>
 public class PhomSFSResponse : SFSResponse {
-    private static Dictionary<string, int> indexCmd;
-
     public override void ExcuteCMD(ISFSObject dataObj, string cmd, GameManager gameManager) {
         // This cast assumes the active manager is a GamePhom. Any other manager throws
         // InvalidCastException here.
