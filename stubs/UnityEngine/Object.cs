@@ -98,7 +98,6 @@ namespace UnityEngine
         internal bool active = true;
         internal bool inScene;
         internal bool keepOnLoad;
-        bool awoken;
 
         public GameObject() : this("New Game Object") { }
 
