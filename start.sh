@@ -1,9 +1,8 @@
 #!/usr/bin/env bash
 # Starts the program with its stand-ins: the web API stand-in on a free port of 127.0.0.1, and the
 # start with HTTP_PROXY and HTTPS_PROXY pointing at it and SSL_CERT_FILE at its certificate.
-# Arguments: the game seconds to run (default 20), then button
-# presses (see start/Program.cs). The stand-in keeps its players in webapi.json, the game its
-# PlayerPrefs in playerprefs.json.
+# Arguments: the game seconds to run (default 20), then button presses (see start/Program.cs). The
+# stand-in keeps its players in webapi.json, the game its PlayerPrefs in playerprefs.json.
 set -e
 cd "$(dirname "$0")"
 dotnet build Game.sln -v q -nologo
